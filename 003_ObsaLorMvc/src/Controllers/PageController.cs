@@ -1,0 +1,53 @@
+using System.Web;
+using System.Web.Mvc;
+using ObsaLor.Interface.Model;
+using ObsaLor.Mvc.Controllers;
+using ObsaLor.Mvc.Extensions;
+using ObsaLor.Mvc.ModelBinders;
+using ObsaLor.Mvc.ViewModels;
+using ObsaLor.Mvc.Routing;
+using ObsaLor.Task;
+
+
+namespace ObsaLor.Mvc.Controllers {
+    public class PageController : DsController {
+
+        public ActionResult Item(PageData pageData) {
+            // A GET carrying the ping flag gets error code 1 and no page, because trackbacks
+            // arrive by POST.
+            if (pageData.IsPing) {
+                var post = new ViewModel();
+                post.AddItem(true, "IsPing");
+                post.AddItem(1, "ErrorCode");
+                post.AddItem("only post to me!", "ErrorMessage");
+                return View(post);
+            }
+            else {
+                var post = GetPageViewModel(pageData, SF.SysConfigService.GetCommentPageSize());
+                // An unknown page name goes to the route registered under the name "404".
+                if(post.Post == null) {
+                    return RedirectToRoute("404");
+                }
+                // FeedType is removed first so no stale value remains when neither Rss nor Atom
+                // was requested.
+                post.RemoveItem("FeedType");
+                if(pageData.Rss || pageData.Atom) {
+                    post.AddItem(pageData.Rss ? "rss" : "atom", "FeedType");
+                }
+                post.ViewTitle = post.Post.PostTitle;
+                return View(post);
+            }
+        }
+
+        /// <summary>
+        /// A POST to a page is handled as a trackback. The form and the page's existing trackbacks
+        /// build the reply.
+        /// </summary>
+        [AcceptVerbs(HttpVerbs.Post)]
+        public ActionResult Item(PageData pageData, FormCollection form) {
+            var post = SF.PostService.Get(pageData.PageName);
+            var model = GetTrackbackModel(post, SF.CommentService.GetTrackbacks(post.ID), form);
+            return View(model);
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.IO;
+using Elvelix.Task;
+using Elvelix.Interface.Model;
+using Elvelix.Interface.Services;
+using Elvelix.IOC;
+
+namespace Elvelix.Mvc.BackgroundServices
+{
+    /// <summary>
+    /// Task that rebuilds App_Data/Jobs.xml from the job list each time it runs.
+    /// </summary>
+    public class JobMonitorService : ITask
+    {
+        public void Run()
+        {
+            IJobService jobService = IOCContainer.Instance.Resolve<IJobService>();
+            AddJobToConfig(jobService.GetList());
+        }
+
+        private void AddJobToConfig(IList<IJob> jobs)
+        {
+            string text = "<job name=\"{0}\" startDate=\"{1}\" endDate=\"{2}\" startTime=\"{3}\" endTime=\"{4}\" assembly=\"{5}\" class=\"{6}\" interval=\"{7}\"></job>\r\n";
+            StringBuilder sbJobs = new StringBuilder();
+            foreach (IJob job in jobs)
+            {
+                // A missing begin or end date falls back to a far past or far future date, so the
+                // job has no date limit; missing times default to 1:00 to 23:00.
+                sbJobs.AppendFormat(text, job.Name, job.BeginDate.HasValue ? job.BeginDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "1800-1-1 11:11:11", job.EndDate.HasValue ? job.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "2800-1-1 11:11:11", job.BeginTime ?? "1:00", job.EndTime ?? "23:00", job.AssemblyName, job.ClassName, job.Interval);
+            }
+            //create configuration content
+            string config = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "/App_Data/Templates/JobsTemplate.xml");
+            // The template's {0} receives every job line; other literal braces in the template
+            // would make string.Format throw.
+            string jobContent = string.Format(config, sbJobs.ToString());
+            File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "/App_Data/Jobs.xml", jobContent);
+        }
+    }
+}

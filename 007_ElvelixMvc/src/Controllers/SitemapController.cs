@@ -1,0 +1,31 @@
+using Elvelix.Interface.Services;
+using Elvelix.Mvc.ViewModels;
+
+namespace Elvelix.Mvc.Controllers
+{
+    public class SitemapController : DsController
+    {
+        public SitemapController(ITermService termService, ISysConfigService configService, IPostService postService, IUserService userService, ICommentService commentService)
+            : base(termService, configService, postService, userService, commentService)
+        {
+        }
+
+        public ViewModel Robots()
+        {
+            return new ViewModel();
+        }
+        public ViewModel SiteMapXml()
+        {
+            var posts = postService.GetList(PostType.Normal, PostStatus.Publish);
+            var vm = new ViewModel();
+            vm.AddItem(posts, "PostList");
+
+            var tagStat = termService.GetTagStatList();
+            vm.AddItem(tagStat, "TagList");
+
+            var postCategroyStat = termService.GetCategoryStatList();
+            vm.AddItem(postCategroyStat, "PostCategoryList");
+            return vm;
+        }
+    }
+}

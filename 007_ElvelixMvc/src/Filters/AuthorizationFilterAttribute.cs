@@ -1,0 +1,31 @@
+using System.Web.Mvc;
+using Elvelix.IOC;
+using Elvelix.Interface.Services;
+using Elvelix.Interface.Model;
+using Elvelix.Mvc.Extensions;
+
+
+
+namespace Elvelix.Mvc.Filters
+{
+    public class AuthorizationFilterAttribute : FilterAttribute,IAuthorizationFilter
+    {
+        public void OnAuthorization(AuthorizationContext filterContext)
+        {
+            IUserService user = IOCContainer.Instance.Resolve<IUserService>();
+            if (!user.IsSingIn())
+            {
+                IUserBase rememberInf = filterContext.HttpContext.Request.Cookies.GetRemember();
+                if (rememberInf != null)
+                {
+                    if (user.SignInFromRemember(rememberInf) != null)
+                    {
+                        return;
+                    }
+                }
+                UrlHelper helper = new UrlHelper(filterContext.RequestContext);
+                filterContext.Result = new RedirectResult(helper.URL_SignInUrl());
+            }
+        }
+    }
+}
