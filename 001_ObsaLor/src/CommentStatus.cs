@@ -1,4 +1,4 @@
-namespace ObsaLor
+namespace Elvelix
 {
 
 
@@ -11,5 +11,9 @@ namespace ObsaLor
         Approved = 2,
         Pending = 1,
         Spam = 3,
+        NotAudit = Pending,
+        Reviewed = Approved,
+        SilentRemove = Spam,
+        Inited = 0,
     }
 }

@@ -1,4 +1,4 @@
-namespace ObsaLor
+namespace Elvelix
 {
 
 
@@ -10,6 +10,10 @@ namespace ObsaLor
     {
         RegularComment = 1,
         AdminComment = 2,
-        Trackback = 3
+        Trackback = 3,
+        Comment = RegularComment,
+        ANONYMOUS = RegularComment,
+        Normal = AdminComment,
+        LOGIN = AdminComment
     }
 }

@@ -1,6 +1,6 @@
 using System;
 
-namespace ObsaLor
+namespace Elvelix
 {
     /// <summary>
     /// Marked serializable so the value can cross serialization boundaries; codes are spaced so

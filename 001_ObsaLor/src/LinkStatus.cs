@@ -1,4 +1,4 @@
-namespace ObsaLor
+namespace Elvelix
 {
 
 

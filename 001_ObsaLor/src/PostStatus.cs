@@ -1,4 +1,4 @@
-namespace ObsaLor
+namespace Elvelix
 {
 
 
@@ -10,5 +10,7 @@ namespace ObsaLor
         Published = 1,
         Draft = 2,
         Privated = 3,
+        Publish = Published,
+        Private = Privated,
     }
 }

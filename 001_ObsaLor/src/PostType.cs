@@ -1,4 +1,4 @@
-namespace ObsaLor
+namespace Elvelix
 {
 
 
@@ -10,5 +10,7 @@ namespace ObsaLor
     {
         Post = 1,
         Page = 2,
+        Pages = Page,
+        Normal = Post,
     }
 }

@@ -1,4 +1,4 @@
-namespace ObsaLor
+namespace Elvelix
 {
     /// <summary>
     /// 包含用户角色类型
@@ -12,6 +12,7 @@ namespace ObsaLor
         Administrator = 1,
         Author = 2,
         Poster = 3,
-        Viewer = 4
+        Viewer = 4,
+        Editor = Administrator
     }
 }
