@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using MySoft.Data;
 using Elvelix.Interface.Model;
 using Elvelix.Interface.Repositories;
+using Elvelix.Repository.Model;
 
 namespace Elvelix.Repository
 {
@@ -53,12 +54,12 @@ namespace Elvelix.Repository
         }
 
         /// <summary>
-        /// Here the status is compared with the post's PostStatus, not with the comment's status.
+        /// Counts the comments with this status on the user's posts.
         /// </summary>
         public int GetCountByUser(CommentStatus status, int userId)
         {
             WhereClip where = Model.Posts._.PostAuthor == userId;
-            where = where && Model.Posts._.PostStatus == status;
+            where = where && Model.Comments._.CommentStatus == status;
 
             return repository.GetSession().From<Model.Comments>()
                 .LeftJoin<Model.Posts>(Model.Comments._.PostID == Model.Posts._.ID)

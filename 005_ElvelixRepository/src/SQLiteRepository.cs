@@ -9,7 +9,7 @@ namespace Elvelix.Repository
 
          public override string GetDbConnectionString(string dbServer, string dbName, string dbUid, string dbPwd)
          {
-             string constr = "Server={0};uid={1};pwd={2};database={3}";
+             string constr = "Data Source=|DataDirectory|/{3}.db";
              return string.Format(constr, dbServer, dbUid, dbPwd, dbName);
          }
          /// <summary>

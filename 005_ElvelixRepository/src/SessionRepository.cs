@@ -131,7 +131,7 @@ namespace Elvelix.Repository
 
             if (cache == null)
             {
-                string filePath = HttpContext.Current.Server.MapPath("/DB.connection");
+                string filePath = HttpContext.Current.Server.MapPath("/App_Data/DB.connection");
 
                 // 判断文件是否存在
                 if (!File.Exists(filePath))

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Elvelix.Interface.Service;
 using Elvelix.Interface;
 using Elvelix.Repository.Model;
 using Elvelix.Interface.Model;
@@ -33,7 +32,7 @@ namespace Elvelix.Repository
         {
             // Only unsent records with retries left are listed.
             var ret = repository.GetSession().From<TrackbackOutbond>().Where(TrackbackOutbond._.IsSend == false && TrackbackOutbond._.RetryCount > 0).ToList();
-            return ret.ConvertTo<TrackbackOutbond, ITrackbackOutbond>();
+            return ret.ConvertTo<TrackbackOutbondModel, ITrackbackOutbond>();
         }
 
         public void MakeSuccess(Interface.Model.ITrackbackOutbond trackback)

@@ -260,7 +260,15 @@ namespace Elvelix.Repository.Model
 		}
 
 		/// <summary>
-		/// ID alone is the key. Unlike SysConfig, this class overrides no identity field.
+		/// ID is the identity, so inserts leave it for the database to assign.
+		/// </summary>
+		protected override Field GetIdentityField()
+		{
+			return _.ID;
+		}
+
+		/// <summary>
+		/// ID alone is the key.
 		/// </summary>
 		protected override Field[] GetPrimaryKeyFields()
 		{
