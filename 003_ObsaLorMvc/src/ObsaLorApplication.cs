@@ -5,11 +5,10 @@ using System.Web.SessionState;
 using System.Configuration;
 using System.Web.Routing;
 using System.Web.Mvc;
-using ObsaLor.Interface.Model;
+using Elvelix.Interface.Model;
 using ObsaLor.Mvc.BackgroundServices;
 using ObsaLor.Mvc.CacheServices;
-using ObsaLor.Mvc.ModelBinders;
-using ObsaLor.Mvc.Models;
+using Elvelix.Mvc.ModelBinders;
 using ObsaLor.Mvc.Routing;
 using ObsaLor.Task;
 
@@ -33,6 +32,10 @@ namespace ObsaLor.Mvc
             // Binders are registered after routes and before any job starts, so the first request
             // bound to these model types uses the custom binders.
             RegisterModelBinders();
+            // Controllers take their services in the constructor, so the container builds them.
+            ControllerBuilder.Current.SetControllerFactory(new Elvelix.Mvc.ElvelixControllerFactory());
+            ViewEngines.Engines.Clear();
+            ViewEngines.Engines.Add(new Elvelix.Mvc.ElvelixViewEngine(() => SF.SysConfigService.GetSite().Themes));
             RegisterTasks();
         }
 
@@ -44,20 +47,28 @@ namespace ObsaLor.Mvc
             // Jobs are stopped before the caches are disposed, so a still running job does not
             // reach a disposed cache.
             StopTasks();
+            // Before install the caches cannot be built (they read the site settings); building them
+            // here only to dispose them would throw and stop the shutdown of the application.
+            try
+            {
             //菜单缓存
             CommonCache.Instance.Cache.Dispose();
             //页面缓存
-            PageViewModelCache.Instance.GroupByPostId.Dispose();
+            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PageViewModelCache>().GroupByPostId.Dispose();
             // Both page caches are disposed because every cached page is held under its id and
             // also under its short name.
-            PageViewModelCache.Instance.GroupByPostShortName.Dispose();
+            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PageViewModelCache>().GroupByPostShortName.Dispose();
             // 文章列表缓存
-            PostViewListModelCache.Instance.PostListByArchiveCache.Dispose();
-            PostViewListModelCache.Instance.PostListByCategoryCache.Dispose();
-            PostViewListModelCache.Instance.PostListByTagCache.Dispose();
+            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PostViewListModelCache>().PostListByArchiveCache.Dispose();
+            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PostViewListModelCache>().PostListByCategoryCache.Dispose();
+            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PostViewListModelCache>().PostListByTagCache.Dispose();
             // The archive, category, tag and plain list caches are each disposed on their own;
             // disposing one leaves the others open.
-            PostViewListModelCache.Instance.PostListCache.Dispose();
+            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PostViewListModelCache>().PostListCache.Dispose();
+            }
+            catch (Exception)
+            {
+            }
         }
 
         /// <summary>
@@ -95,7 +106,7 @@ namespace ObsaLor.Mvc
         {
             // Must run first, since route, binder and job setup may resolve objects from the
             // container.
-            IOC.IOCContainer.Instance.RegisterAssembly();
+            Elvelix.IOC.IOCContainer.Instance.RegisterAssembly();
         }
 
         /// <summary>
@@ -121,8 +132,8 @@ namespace ObsaLor.Mvc
             Job jobMonitor = new Job
             {
                 Name = "Job Monitor",
-                AssemblyName = "ObsaLor.Mvc",
-                ClassName = "ObsaLor.Mvc.BackgroundServices.JobMonitorService",
+                AssemblyName = "Elvelix.Mvc",
+                ClassName = "Elvelix.Mvc.BackgroundServices.JobMonitorService",
                 BeginDate = DateTime.Parse("1800-1-1"),
                 EndDate = DateTime.Parse("2800-1-1"),
                 BeginTime = "1:00",
@@ -136,8 +147,8 @@ namespace ObsaLor.Mvc
             Job jobTrackBack = new Job
             {
                 Name = "Trackback Sender",
-                AssemblyName = "ObsaLor.Mvc",
-                ClassName = "ObsaLor.Mvc.BackgroundServices.TrackbackService",
+                AssemblyName = "Elvelix.Mvc",
+                ClassName = "Elvelix.Mvc.BackgroundServices.TrackbackService",
                 BeginDate = DateTime.Parse("1800-1-1"),
                 EndDate = DateTime.Parse("2800-1-1"),
                 BeginTime = "1:00",
@@ -151,7 +162,7 @@ namespace ObsaLor.Mvc
             Job jobMail = new Job
             {
                 Name = "Mail Sender",
-                AssemblyName = "ObsaLor.Mvc",
+                AssemblyName = "Elvelix.Mvc",
                 ClassName = "ObsaLor.Mvc.BackgroundServices.MailService",
                 BeginDate = DateTime.Parse("1800-1-1"),
                 EndDate = DateTime.Parse("2800-1-1"),

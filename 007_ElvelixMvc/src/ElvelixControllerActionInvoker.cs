@@ -4,7 +4,7 @@ using System.Web.Mvc;
 using Elvelix.Interface;
 using Elvelix.Interface.Services;
 using Elvelix.IOC;
-using Elvelix.Mvc.Filters;
+using ObsaLor.Mvc.Filters;
 using Elvelix.Mvc.ViewModels;
 
 namespace Elvelix.Mvc
@@ -28,7 +28,7 @@ namespace Elvelix.Mvc
             FilterInfo filters = base.GetFilters(controllerContext, actionDescriptor);
             // SiteConfigFilter is added after the base filters, so it runs after the action
             // filters declared on the controller.
-            filters.ActionFilters.Add(new SiteConfigFilter(IOCContainer.Instance.Resolve<IUserService>(),IOCContainer.Instance.Resolve<ISysConfigService>()));
+            filters.ActionFilters.Add(new SiteConfigFilter());
             return filters;
         }
 

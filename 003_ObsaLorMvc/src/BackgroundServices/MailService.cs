@@ -1,4 +1,4 @@
-using ObsaLor.Interface.Model;
+using Elvelix.Interface.Model;
 using ObsaLor.Mail;
 using ObsaLor.Task;
 

@@ -1,6 +1,5 @@
 using System;
-using ObsaLor.Cache;
-using ObsaLor.Interface;
+using Elvelix.Cache;
 
 namespace ObsaLor.Mvc.CacheServices
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ObsaLor.Interface.Model;
-using ObsaLor.Interface;
+using Elvelix.Interface.Model;
+using Elvelix;
 
 namespace ObsaLor.Mvc.CacheServices
 {
@@ -15,7 +15,7 @@ namespace ObsaLor.Mvc.CacheServices
         /// </summary>
         /// <param name="count">获取的数量</param>
         /// <returns>最新的文章</returns>
-        public static IList<IPosts> GetPostListOfRecent(int count)
+        public IList<IPosts> GetPostListOfRecent(int count)
         {
             // Each list is cached under one fixed key, whatever argument is passed, so the count
             // from the first call after expiry decides the list size until the entry is removed or
@@ -35,7 +35,7 @@ namespace ObsaLor.Mvc.CacheServices
         /// 获取“页面”列表记录
         /// </summary>
         /// <returns>页面列表</returns>
-        public static IList<IPosts> GetPageList()
+        public IList<IPosts> GetPageList()
         {
             var postPages = CommonCache.Instance.Get<IList<IPosts>>("GetPageList");
             if (postPages == null)
@@ -49,7 +49,7 @@ namespace ObsaLor.Mvc.CacheServices
         /// <summary>
         /// 热门文章
         /// </summary>
-        public static IList<IPosts> GetPostListOfHot(int top)
+        public IList<IPosts> GetPostListOfHot(int top)
         {
             // The key ignores top: calls with different values share whichever list was loaded
             // first.
@@ -66,7 +66,7 @@ namespace ObsaLor.Mvc.CacheServices
         /// 获取“文章归档”的列表
         /// </summary>
         /// <returns>文章归档列表</returns>
-        public static IList<DateTime> GetPostDateList()
+        public IList<DateTime> GetPostDateList()
         {
             var listByDate = CommonCache.Instance.Get<IList<DateTime>>("GetPostDateList");
             if (listByDate == null)
@@ -80,7 +80,7 @@ namespace ObsaLor.Mvc.CacheServices
         /// <summary>
         /// 文章类型
         /// </summary>
-        public static IList<IView_TermClassifyStat> CategoryListByPost()
+        public IList<IView_TermClassifyStat> CategoryListByPost()
         {
             var termCategoryList = CommonCache.Instance.Get<IList<IView_TermClassifyStat>>("CategoryListByPost");
             if (termCategoryList == null)
@@ -107,7 +107,7 @@ namespace ObsaLor.Mvc.CacheServices
         /// 获取首页标签云
         /// </summary>
         /// <returns>首页标签云的列表</returns>
-        public static IList<TagCloud> GetTagClouds()
+        public IList<TagCloud> GetTagClouds()
         {
             var tagCloud = CommonCache.Instance.Get<IList<TagCloud>>("GetTagClouds");
             if (tagCloud == null)
@@ -123,7 +123,7 @@ namespace ObsaLor.Mvc.CacheServices
         /// </summary>
         /// <param name="top">前几条</param>
         /// <returns>审核通过的最新的前几条评论</returns>
-        public static IList<IComments> GetTopApprovedList(int top)
+        public IList<IComments> GetTopApprovedList(int top)
         {
             // The same fixed-key rule applies here: the first caller's top decides how many
             // comments are cached.
@@ -140,7 +140,7 @@ namespace ObsaLor.Mvc.CacheServices
         /// 获取所有的有效链接列表
         /// </summary>
         /// <returns>所有的有效链接列表</returns>
-        public static IList<LinkInfo> GetAllLinks()
+        public IList<LinkInfo> GetAllLinks()
         {
             var linkList = CommonCache.Instance.Get<IList<LinkInfo>>("GetAllLinks");
             if (linkList == null)
@@ -155,7 +155,7 @@ namespace ObsaLor.Mvc.CacheServices
         /// 清空系统内的缓存
         /// </summary>
         /// <remarks>清空后，下次加载时将重新读取一次数据</remarks>
-        public static void SetExpire()
+        public void SetExpire()
         {
             // Clears every entry, not only the keys used in this class, because they all share the
             // CommonCache singleton.

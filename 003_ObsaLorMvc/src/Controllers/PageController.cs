@@ -1,16 +1,19 @@
 using System.Web;
 using System.Web.Mvc;
-using ObsaLor.Interface.Model;
-using ObsaLor.Mvc.Controllers;
+using Elvelix.Interface.Model;
+using Elvelix.Mvc.Controllers;
 using ObsaLor.Mvc.Extensions;
-using ObsaLor.Mvc.ModelBinders;
-using ObsaLor.Mvc.ViewModels;
+using Elvelix.Interface.Services;
+using Elvelix.Mvc.ViewModels;
 using ObsaLor.Mvc.Routing;
 using ObsaLor.Task;
 
 
 namespace ObsaLor.Mvc.Controllers {
     public class PageController : DsController {
+        public PageController(ITermService termService, ISysConfigService configService, IPostService postService, IUserService userService, ICommentService commentService)
+            : base(termService, configService, postService, userService, commentService) {
+        }
 
         public ActionResult Item(PageData pageData) {
             // A GET carrying the ping flag gets error code 1 and no page, because trackbacks

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Web.Mvc;
 using System.Web.Routing;
-using ObsaLor.Interface.Model;
+using Elvelix.Interface.Model;
 using System.Web;
  
-namespace ObsaLor.Mvc.Extensions
+namespace Elvelix.Mvc.Extensions
 {
     public static class UrlHelperExtensions
     {
@@ -129,7 +129,7 @@ namespace ObsaLor.Mvc.Extensions
 
         public static string URL_SiteAdminUrl(this UrlHelper urlHelper)
         {
-            var url = urlHelper.RouteUrl("Admin", new { controller="Home"});
+            var url = urlHelper.RouteUrl("Admin", new { action="Home"});
             return url;
         }
 

@@ -1,7 +1,7 @@
 using System.Web.Mvc;
-using ObsaLor.Interface.Model;
-using ObsaLor.Mvc.Extensions;
-using ObsaLor.Mvc.ViewModels;
+using Elvelix.Interface.Model;
+using Elvelix.Mvc.Extensions;
+using Elvelix.Mvc.ViewModels;
 
 namespace ObsaLor.Mvc.Filters {
     /// <summary>
@@ -15,7 +15,8 @@ namespace ObsaLor.Mvc.Filters {
         /// </summary>
         public void OnActionExecuted(ActionExecutedContext filterContext) {
             var model = filterContext.Controller.ViewData.Model as ViewModel;
-            if (model != null) {
+            // Before install there is no database to read the site from.
+            if (model != null && Elvelix.Mvc.SessionFactory.CreateRepository().CheckDbConfigExist()) {
                 model.Site = SF.SysConfigService.GetSite();
                 IUserBase user = null;
                 if (SF.UserService.IsSingIn()) {

@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Web.Routing;
 using System.Web.Mvc;
-using ObsaLor.Interface.Model;
+using Elvelix.Mvc.Routing;
 using ObsaLor.Mvc.MvcXmlRouting;
 using System.Configuration;
 using System.IO;
@@ -188,12 +188,12 @@ namespace ObsaLor.Mvc.Routing {
 
         /// <summary>
         /// Needs HttpContext.Current, so it must run while a request context exists. On first run
-        /// it writes PostRouting.xml at the site root from the site settings. A missing
+        /// it writes App_Data/PostRouting.xml from the site settings. A missing
         /// "RouteConfiguration" section adds no routes.
         /// </summary>
         protected virtual void RegisterFromConfig() {
             //create config
-            if(!System.IO.File.Exists(HttpContext.Current.Server.MapPath("/PostRouting.xml"))) {
+            if(!System.IO.File.Exists(HttpContext.Current.Server.MapPath("/App_Data/PostRouting.xml"))) {
                 var site = SF.SysConfigService.GetSite();
                 RoutingConfiguartionBuilder.CreateRouteConfig(RoutingConfiguartionBuilder.defaultUrl,
                     site.PageAsIndex,site.PageNameForIndex);

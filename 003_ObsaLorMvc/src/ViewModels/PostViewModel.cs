@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using ObsaLor.Interface.Model;
+using Elvelix.Interface.Model;
 
-namespace ObsaLor.Mvc.ViewModels {
+namespace Elvelix.Mvc.ViewModels {
     /// <summary>
     /// Single-post page data. It adds the previous, next and related posts plus the post's
     /// categories and tags to PageViewModel.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
-using Elvelix.Task;
+using ObsaLor.Task;
 using Elvelix.Interface.Model;
 using Elvelix.Interface.Services;
 using Elvelix.IOC;

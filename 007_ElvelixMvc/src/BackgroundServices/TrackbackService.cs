@@ -9,11 +9,10 @@ using System.IO;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using Elvelix.Dto.Models;
 
 namespace Elvelix.Mvc.BackgroundServices
 {
-    public class TrackbackService : Elvelix.Task.ITask
+    public class TrackbackService : ObsaLor.Task.ITask
     {
         /// <summary>
         /// call to run task.

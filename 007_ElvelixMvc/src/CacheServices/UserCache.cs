@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Elvelix.Interface.Model;
-using Elvelix.DapperEx.DataProvider;
 using Elvelix.Interface.Services;
 using Elvelix.Cache;
 

@@ -15,7 +15,7 @@ using Elvelix.IOC;
 using Elvelix.Mvc.Filters;
 using Elvelix.Mvc.ViewModels;
 using Elvelix.Mvc.Extensions;
-using Elvelix.Mvc.Feed;
+using CommonCacheProcess = ObsaLor.Mvc.CacheServices.CommonCacheProcess;
 using Elvelix.Mvc.Routing;
 
 namespace Elvelix.Mvc.Controllers
@@ -202,7 +202,7 @@ namespace Elvelix.Mvc.Controllers
 
                         CreateEntityConfig(tbprefix);
 
-                        SessionFactory.CreateRepository().RefreshSession(conntionstring);
+                        SessionFactory.CreateRepository().ResetSession("Elvelix");
 
                         SendInstallCompleteMail(installHost, pass, blogemail);
 

@@ -18,6 +18,7 @@ namespace Elvelix.Mvc.Controllers
     /// by this filter.
     /// </summary>
     [ExceptionFilter]
+    [InstallCheckFilter]
     public abstract class DsController : Controller
     {
         /// <summary>

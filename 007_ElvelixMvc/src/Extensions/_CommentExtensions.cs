@@ -8,7 +8,7 @@ using Elvelix.Mvc.CacheServices;
 using Elvelix.Mvc.Routing;
 using Elvelix.Mvc.ViewModels;
 using DsEngine=Elvelix.Mvc.Extensions.DsEngine;
-using Elvelix.Mvc.Helpers;
+using ObsaLor.Mvc.CacheServices;
 
 namespace Elvelix.Mvc.Extensions
 {

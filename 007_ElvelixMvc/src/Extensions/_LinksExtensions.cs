@@ -4,6 +4,7 @@ using System.Web;
 using Elvelix.Interface.Model;
 using System.Web.Mvc;
 using Elvelix.Mvc.CacheServices;
+using ObsaLor.Mvc.CacheServices;
 using Elvelix.IOC;
 using Elvelix.Mvc.Routing;
 

@@ -8,6 +8,7 @@ using Elvelix.Interface.Model;
 using Elvelix.Interface.Services;
 using Elvelix.Mvc;
 using Elvelix.Mvc.CacheServices;
+using ObsaLor.Mvc.CacheServices;
 using Elvelix.Mvc.Extensions;
 using Elvelix.Mvc.ViewModels;
 using System.Web.Mvc;

@@ -9,7 +9,7 @@ using Elvelix.IOC;
 using Elvelix.Mvc.Routing;
 using DsEngine=Elvelix.Mvc.Extensions.DsEngine;
 using Elvelix.Interface.Services;
-using Elvelix.Web.Core.OptionalSettings;
+using ObsaLor.Mvc.CacheServices;
 
 namespace Elvelix.Mvc.Extensions
 {

@@ -1,6 +1,5 @@
 using System.Web;
 using System.Web.Mvc;
-using Elvelix.Dto.Models;
 using Elvelix.Mvc.Extensions;
 
 namespace Elvelix.Mvc.Filters

@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.Mvc;
 using Elvelix.Interface.Model;
-using Elvelix.Mvc.SessionServices;
 
 namespace Elvelix.Mvc.ModelBinders
 {

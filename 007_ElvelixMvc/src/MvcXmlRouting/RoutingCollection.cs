@@ -1,7 +1,7 @@
 using System.Configuration;
 
 
-namespace Elvelix.Mvc.MvcXmlRouting
+namespace ObsaLor.Mvc.MvcXmlRouting
 {
     public class RoutingCollection : ConfigurationElementCollection
     {

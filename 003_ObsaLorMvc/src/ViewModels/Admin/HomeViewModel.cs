@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using ObsaLor.Interface.Model;
+using Elvelix.Interface.Model;
 
-namespace ObsaLor.Mvc.ViewModels.Admin {
+namespace Elvelix.Mvc.ViewModels.Admin {
     /// <summary>
     /// Figures for the admin dashboard. Nothing here ties the approved, pending and spam counts to
     /// CommentCount; each holds whatever the caller assigns. The recent lists stay null unless set.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using ObsaLor.Interface.Model;
+using Elvelix.Interface.Model;
 
-namespace ObsaLor.Mvc.ViewModels.Admin
+namespace Elvelix.Mvc.ViewModels.Admin
 {
     /// <summary>
     /// 友情链接

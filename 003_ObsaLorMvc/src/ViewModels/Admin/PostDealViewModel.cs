@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ObsaLor.Interface.Model;
+using Elvelix.Interface.Model;
 
-namespace ObsaLor.Mvc.ViewModels.Admin {
+namespace Elvelix.Mvc.ViewModels.Admin {
     /// <summary>
     /// Model for the admin post editor.
     /// </summary>

@@ -1,6 +1,5 @@
-using ObsaLor.Interface.Model;
 
-namespace ObsaLor.Mvc.ViewModels.Admin
+namespace Elvelix.Mvc.ViewModels.Admin
 {
     public class PostManageViewModel : PageManageViewModel
     {

@@ -85,9 +85,9 @@ namespace Elvelix.Mvc.ViewModels.Admin
             if (model.Post != null)
                 switch (model.Post.PostStatus)
                 {
-                    case (int)PostStates.DRAFT: return "草稿";
-                    case (int)PostStates.PRIVATE: return "私人的";
-                    case (int)PostStates.PUBLISHED: return "已发布";
+                    case (int)PostStatus.Draft: return "草稿";
+                    case (int)PostStatus.Private: return "私人的";
+                    case (int)PostStatus.Publish: return "已发布";
                 }
             return "草稿";
         }

@@ -25,11 +25,11 @@ namespace Elvelix.Mvc.ViewModels.Admin
         {
             switch (post.PostStatus)
             {
-                case (int)(PostStates.DRAFT):
+                case (int)(PostStatus.Draft):
                     return post.PostTitle + " - 草稿";
-                case (int)(PostStates.PRIVATE):
+                case (int)(PostStatus.Private):
                     return post.PostTitle + " - 私人的";
-                case (int)(PostStates.PUBLISHED):
+                case (int)(PostStatus.Publish):
                     return post.PostTitle;
                 default:
                     return post.PostTitle;

@@ -21,7 +21,7 @@ namespace Elvelix.Mvc.ViewModels.Admin
         {
             IUserService userService = IOCContainer.Instance.Resolve<IUserService>();
             IUsers user = userService.GetCurrentUser();
-            return user.UserRule == (int)UserRoles.Administrator;
+            return user.UserRule == (int)UserRule.Administrator;
         }
 
         /// <summary>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Elvelix.Web._Default" %>
