@@ -48,9 +48,18 @@ namespace ObsaLor.Mvc
             // reach a disposed cache.
             StopTasks();
             // Before install the caches cannot be built (they read the site settings); building them
-            // here only to dispose them would throw and stop the shutdown of the application.
+            // only to dispose them throws, and an exception here stops the application's shutdown.
             try
             {
+                DisposeCaches();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void DisposeCaches()
+        {
             //菜单缓存
             CommonCache.Instance.Cache.Dispose();
             //页面缓存
@@ -65,10 +74,6 @@ namespace ObsaLor.Mvc
             // The archive, category, tag and plain list caches are each disposed on their own;
             // disposing one leaves the others open.
             Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PostViewListModelCache>().PostListCache.Dispose();
-            }
-            catch (Exception)
-            {
-            }
         }
 
         /// <summary>

@@ -15,8 +15,9 @@ namespace ObsaLor.Mvc.Filters {
         /// </summary>
         public void OnActionExecuted(ActionExecutedContext filterContext) {
             var model = filterContext.Controller.ViewData.Model as ViewModel;
-            // Before install there is no database to read the site from.
-            if (model != null && Elvelix.Mvc.SessionFactory.CreateRepository().CheckDbConfigExist()) {
+            // Before install there is no database to read the site from. Only views need Site and
+            // User; on a redirect (sign-out) the remember-me cookie of the request would sign in again.
+            if (model != null && filterContext.Result is ViewResultBase && Elvelix.Mvc.SessionFactory.CreateRepository().CheckDbConfigExist()) {
                 model.Site = SF.SysConfigService.GetSite();
                 IUserBase user = null;
                 if (SF.UserService.IsSingIn()) {
