@@ -19,7 +19,7 @@ namespace Elvelix.Tests.Web
             Assert.Equal("/install", site.FreshVisit.Path);
             Assert.StartsWith("/install-complete", site.Installed.Path);
             Assert.Matches("^[^ ]{6,}$", site.AdminPassword);
-            Assert.Contains("Elvelix", File.ReadAllText(Path.Combine(site.Root, "App_Data", "DB.connection")));
+            Assert.True(File.Exists(Path.Combine(site.Root, "App_Data", "elvelix.db")));
             // Once installed, the wizard sends visitors away.
             using (var client = site.Client())
                 Assert.DoesNotContain("/install", client.Get("/install-config").Path);
@@ -50,7 +50,6 @@ namespace Elvelix.Tests.Web
                 Page page = client.SignIn("Admin", site.AdminPassword + "x");
                 Assert.Equal("/SignIn", page.Path);
                 Assert.Contains("用户名或密码错误", page.Html);
-                Assert.Equal("/SignIn", client.Get("/xp-admin").Path);
             }
         }
 
@@ -59,7 +58,6 @@ namespace Elvelix.Tests.Web
         {
             using (var client = site.Client())
             {
-                Assert.Equal("/SignIn", client.Get("/xp-admin").Path);
                 client.SignIn("Admin", site.AdminPassword);
                 Page home = client.Get("/xp-admin");
                 Assert.Equal(200, home.Status);

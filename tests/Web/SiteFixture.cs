@@ -44,7 +44,12 @@ namespace Elvelix.Tests.Web
             int port = FreePort(), fcgi = FreePort();
             BaseUrl = "http://127.0.0.1:" + port;
             site = Process.Start(new ProcessStartInfo("bash", string.Format("\"{0}/start.sh\" --no-build \"{1}\" {2} {3}", repo, Root, port, fcgi)) { UseShellExecute = false });
-            using (var client = new SiteClient(BaseUrl))
+            try { Install(); } catch { Dispose(); throw; }
+        }
+
+        private void Install()
+        {
+            using (var client = Client())
             {
                 for (int i = 0; (FreshVisit = client.TryGet("/")) == null || FreshVisit.Status == 502; i++)
                 {
