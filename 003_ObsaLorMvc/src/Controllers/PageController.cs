@@ -23,34 +23,37 @@ namespace ObsaLor.Mvc.Controllers {
                 post.AddItem(true, "IsPing");
                 post.AddItem(1, "ErrorCode");
                 post.AddItem("only post to me!", "ErrorMessage");
-                return View(post);
+                return View("Trackback", post);
             }
             else {
-                var post = GetPageViewModel(pageData, SF.SysConfigService.GetCommentPageSize());
+                var post = GetPageViewModel(pageData, configService.GetCommentPageSize());
                 // An unknown page name goes to the route registered under the name "404".
                 if(post.Post == null) {
                     return RedirectToRoute("404");
                 }
-                // FeedType is removed first so no stale value remains when neither Rss nor Atom
-                // was requested.
-                post.RemoveItem("FeedType");
+                // The cached model is copied, so the FeedType and visitor of this request stay
+                // with it.
+                post = (PageViewModel)post.Copy();
                 if(pageData.Rss || pageData.Atom) {
                     post.AddItem(pageData.Rss ? "rss" : "atom", "FeedType");
                 }
                 post.ViewTitle = post.Post.PostTitle;
-                return View(post);
+                return View(post.GetItem<string>("FeedType") == null ? "Item" : "CommentFeed", post);
             }
         }
 
         /// <summary>
         /// A POST to a page is handled as a trackback. The form and the page's existing trackbacks
-        /// build the reply.
+        /// build the reply; an unknown page gets error code 1.
         /// </summary>
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult Item(PageData pageData, FormCollection form) {
-            var post = SF.PostService.Get(pageData.PageName);
-            var model = GetTrackbackModel(post, SF.CommentService.GetTrackbacks(post.ID), form);
-            return View(model);
+            var post = postService.Get(pageData.PageName);
+            var model = GetTrackbackModel(post, post == null ? null : commentService.GetTrackbacks(post.ID), form);
+            if (model.GetItem<int>("ErrorCode") == 0) {
+                Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PageViewModelCache>().Remove(post.ID);
+            }
+            return View("Trackback", model);
         }
     }
 }

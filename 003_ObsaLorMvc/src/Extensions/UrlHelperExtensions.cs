@@ -27,7 +27,7 @@ namespace Elvelix.Mvc.Extensions
                 url = urlHelper.RouteUrl("Post", new
                 {
                     postid = post.ID,
-                    title = post.PostShortName,
+                    shortname = post.PostShortName,
                     year = post.PostTime.Year,
                     month = post.PostTime.Month,
                     day = post.PostTime.Day,

@@ -15,9 +15,14 @@ namespace Elvelix.Mvc.Controllers
         {
         }
 
-        public ViewModel List(string dataFormat)
+        /// <summary>
+        /// The site's comment feed, RSS or ATOM as the route says.
+        /// </summary>
+        public ActionResult List(string dataFormat)
         {
-            return new ViewModel();
+            var model = new ViewModel();
+            model.AddItem(dataFormat.ToLower(), "FeedType");
+            return View("CommentFeed", model);
         }
 
         public ViewModel Add()
@@ -75,7 +80,7 @@ namespace Elvelix.Mvc.Controllers
             {
                 MailTo = site.AdminEmail,
                 MailTitle = string.Format("[{0}]请审核“{1}”上的评论",site.BlogName,post.PostTitle),
-                MailBody=string.Format(t,post.PostTitle,comment.Author,comment.AuthorIP,comment.AuthorEmail,comment.AuthorUrl,comment.CommentContent,Url.URL_AdminUrl("comment-list-3"),commentService.GetCount(CommentStatus.Pending)),
+                MailBody=string.Format(t,post.PostTitle,comment.Author,comment.AuthorIP,comment.AuthorEmail,comment.AuthorUrl,comment.CommentContent,Url.URL_AdminUrl("Comments?status=" + (int)CommentStatus.Pending),commentService.GetCount(CommentStatus.Pending)),
                 RetryCount=26
             });
         }

@@ -151,8 +151,9 @@ namespace Elvelix.Mvc.Controllers
             PageViewModelCache cache = IOC.IOCContainer.Instance.Resolve<PageViewModelCache>();
             UserCache uCache = IOC.IOCContainer.Instance.Resolve<UserCache>();
             // Preview requests never read from or write to the cache, so a draft never reaches
-            // other visitors.
-            if (!isPreview)
+            // other visitors. The cache holds a post by id or name alone, so only its first comment
+            // page is cached.
+            if (!isPreview && postData.CommentPage <= 1)
             {
                 // A positive PostID is used as the cache key; otherwise only the short name is
                 // used.
@@ -196,7 +197,7 @@ namespace Elvelix.Mvc.Controllers
                 // links.
                 model.Post.PostContent = ReplaceKeywordLink(model.Post.PostContent, model.Tags);
 
-                if (!isPreview)
+                if (!isPreview && postData.CommentPage <= 1)
                 {
                     cache.Set(model);
                 }
@@ -211,9 +212,8 @@ namespace Elvelix.Mvc.Controllers
         {
             PageViewModelCache cache = IOC.IOCContainer.Instance.Resolve<PageViewModelCache>();
             UserCache uCache = IOC.IOCContainer.Instance.Resolve<UserCache>();
-            // Pages are looked up by name alone; unlike posts there is no preview path, so every
-            // built page is cached.
-            PageViewModel page = cache.Get(null, pageData.PageName);
+            // Pages are looked up by name alone, so only the first comment page is cached.
+            PageViewModel page = pageData.PageNumbmer <= 1 ? cache.Get(null, pageData.PageName) : null;
             if (page == null)
             {
                 page = new PageViewModel();
@@ -230,7 +230,8 @@ namespace Elvelix.Mvc.Controllers
                 page.PageCount = this.GetPageCount(commentPageSize, page.Post.Comments);
                 page.PageNumber = pageData.PageNumbmer;
 
-                cache.Set(page);
+                if (pageData.PageNumbmer <= 1)
+                    cache.Set(page);
             }
 
             return page;

@@ -1,3 +1,4 @@
+using System.Linq;
 using Elvelix.Interface.Services;
 using Elvelix.Mvc.ViewModels;
 
@@ -25,6 +26,17 @@ namespace Elvelix.Mvc.Controllers
 
             var postCategroyStat = termService.GetCategoryStatList();
             vm.AddItem(postCategroyStat, "PostCategoryList");
+            return vm;
+        }
+
+        /// <summary>
+        /// The site map page of a month: its published posts under "PostList".
+        /// </summary>
+        public ViewModel SiteMap(int year, int month)
+        {
+            var posts = postService.GetList(PostType.Post, PostStatus.Publish).Where(p => p.PostTime.Year == year && p.PostTime.Month == month).ToList();
+            var vm = new NamedViewModel { ViewTitle = string.Format("{0}-{1:00}", year, month) };
+            vm.AddItem(posts, "PostList");
             return vm;
         }
     }

@@ -153,18 +153,15 @@ namespace Elvelix.Mvc.Extensions
 
         public static string GetFormateDateForRss(this DsEngine data, DateTime gmtDate)
         {
-            gmtDate = gmtDate.AddHours(data.GetSite().TimeZone);
-            // "R" is the RFC 1123 pattern, which always ends in the literal "GMT" whatever offset
-            // was added above.
+            // "R" is the RFC 1123 pattern, which always ends in the literal "GMT", so the GMT
+            // value is printed as it is.
             return gmtDate.ToString("R");
         }
 
         public static string GetFormateDateForUseXml(this DsEngine data, DateTime gmtDate)
         {
-            gmtDate = gmtDate.AddHours(data.GetSite().TimeZone);
-            // With RoundtripKind the suffix ("Z", a local offset or none) depends on the
-            // DateTime's Kind. AddHours keeps the Kind of the value passed in.
-            return XmlConvert.ToString(gmtDate, XmlDateTimeSerializationMode.RoundtripKind);
+            // The GMT value is printed as UTC with the "Z" suffix, whatever its Kind.
+            return XmlConvert.ToString(DateTime.SpecifyKind(gmtDate, DateTimeKind.Utc), XmlDateTimeSerializationMode.Utc);
         }
 
         public static string GetSummaryText(this DsEngine data, string orgText, int length)
@@ -226,11 +223,11 @@ namespace Elvelix.Mvc.Extensions
 
         public static string GetResourcesUrl(this DsEngine data, string path)
         {
-            return string.Format("{0}/Resources/{1}/{2}", data.GetSiteUrl(false), data.GetThemeName(), path);
+            return string.Format("{0}/resources/{1}/{2}", data.GetSiteUrl(false), data.GetThemeName(), path);
         }
 
         /// <summary>
-        /// With blogUrl the FormatedPosts route is generated with an empty year, which gives the
+        /// With blogUrl the FormatedPosts route is generated with an empty format, which gives the
         /// post-listing root under the site URL. Otherwise this is SiteUrl unchanged.
         /// </summary>
         public static string GetSiteUrl(this DsEngine data, bool blogUrl)
@@ -238,7 +235,7 @@ namespace Elvelix.Mvc.Extensions
             if (blogUrl)
             {
                 UrlHelper url = new UrlHelper(data.Html.ViewContext.RequestContext);
-                string relativePath = url.RouteUrl("FormatedPosts", new { year = "" });
+                string relativePath = url.RouteUrl("FormatedPosts", new { format = "" });
                 return data.GetSite().SiteUrl + relativePath;
             }
             else
@@ -535,7 +532,7 @@ namespace Elvelix.Mvc.Extensions
                 tb.MergeAttributes(new RouteValueDictionary(htmlAttributes));
                 tb.InnerHtml = data.Html.Encode(linkText);
                 UrlHelper url = new UrlHelper(data.Html.ViewContext.RequestContext);
-                string relativePath = url.RouteUrl("PageOfPosts", new { page = pageNumber + 1 });
+                string relativePath = url.RouteUrl("PageOfPosts", new { pageNumber = pageNumber + 1 });
                 tb.MergeAttribute("href", string.Format("{0}{1}", data.GetSiteUrl(false), relativePath));
                 return tb.ToString(TagRenderMode.Normal);
             }
@@ -552,7 +549,7 @@ namespace Elvelix.Mvc.Extensions
                 tb.MergeAttributes(new RouteValueDictionary(htmlAttributes));
                 tb.InnerHtml = data.Html.Encode(linkText);
                 UrlHelper url = new UrlHelper(data.Html.ViewContext.RequestContext);
-                string relativePath = url.RouteUrl("PageOfPosts", new { page = pageNumber - 1 });
+                string relativePath = url.RouteUrl("PageOfPosts", new { pageNumber = pageNumber - 1 });
                 tb.MergeAttribute("href", string.Format("{0}{1}", data.GetSiteUrl(false), relativePath));
                 return tb.ToString(TagRenderMode.Normal);
             }

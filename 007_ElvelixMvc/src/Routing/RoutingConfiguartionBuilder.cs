@@ -11,7 +11,7 @@ namespace Elvelix.Mvc.Routing
     /// </summary>
     public static class RoutingConfiguartionBuilder
     {
-        static string param_postid = "<add name=\"postid\" value=\"\" constraint=\"[\\d+]\" />";
+        static string param_postid = "<add name=\"postid\" value=\"\" constraint=\"^(\\d+)$\" />";
         static string param_shortname = "<add name=\"shortname\" value=\"\" constraint=\"^(.*)$\" />";
         static string param_year = "<add name=\"year\" value=\"\" constraint=\"^([1-2]\\d{3})$\" />";
         static string param_month = "<add name=\"month\" value=\"\" constraint=\"^(\\d{1,2})$\" />";

@@ -10,5 +10,6 @@
 <p><label><input type="checkbox" name="rememberme" value="1" /> 记住我</label></p>
 <input type="submit" value="登录" />
 <% } %>
+<form onsubmit="var f = this, x = new XMLHttpRequest(); x.open('POST', '<%= Url.URL_SiteAdminUrl() %>/ResetPassword'); x.setRequestHeader('Content-Type', 'application/x-www-form-urlencoded'); x.onload = function () { var r = JSON.parse(x.responseText); f.lastChild.textContent = r.success ? '新密码已发到你的电子邮件' : r.error; }; x.send('emailOrUserName=' + encodeURIComponent(f.querySelector('input').value)); return false;"><p>忘记密码？用户名或电子邮件 <input name="emailOrUserName" /> <input type="submit" value="重置密码" /></p><p></p></form>
 </body>
 </html>
