@@ -2,7 +2,7 @@
 <html>
 <head><title><%= Engine.GetAdminTitle("控制板") %></title></head>
 <body>
-<p><a href="<%= Url.URL_SiteAdminUrl() %>">控制板</a> | <%= Html.Encode(Engine.GetUser().DisplayName ?? Engine.GetUser().UserName) %> | <a href="<%= Url.URL_SignOutUrl() %>">退出</a></p>
+<% Html.RenderPartial("AdminMenu"); %>
 <h1>控制板</h1>
 <table>
 <tr><td>文章</td><td id="PostCount"><%= Model.PostCount %></td><td>评论</td><td id="CommentCount"><%= Model.CommentCount %></td></tr>

@@ -194,7 +194,7 @@ namespace Elvelix.Mvc.Controllers
 
                     string pass = PasswordUtil.Instance.GeneratePassword();
 
-                    string installHost = "http://" + Request.Url.Host;
+                    string installHost = "http://" + Request.Url.Authority;
 
                     if (SessionFactory.CreateRepository().SetupDb(tbprefix, blogemail, blogname, installHost, conntionstring, HttpContext.Server.MapPath(SessionFactory.CreateRepository().GetDbScriptPath()), PasswordUtil.Instance.GenerateEncodedPassword(pass), blogemail.ComputeHash()))
                     {
@@ -1539,7 +1539,7 @@ namespace Elvelix.Mvc.Controllers
 
                 var post = postService.Get(postId.Value);
 
-                if (post.PostAuthor == user.ID)
+                if (isAdmin || post.PostAuthor == user.ID)
                 {
 
                     allcount = commentService.GetCount(postId.Value);
@@ -1552,7 +1552,7 @@ namespace Elvelix.Mvc.Controllers
                 else
                 {
 
-                    return RedirectToAction("ForbidenVisit");
+                    return View("ForbidenVisit");
 
                 }
 
@@ -1619,7 +1619,7 @@ namespace Elvelix.Mvc.Controllers
                     var post = postService.Get(comment.PostID);
                     if (post.PostAuthor != userService.GetCurrentUser().ID)
                     {
-                        return RedirectToAction("ForbidenVisit");
+                        return View("ForbidenVisit");
                     }
                 }
 
@@ -1876,7 +1876,8 @@ namespace Elvelix.Mvc.Controllers
             else if (type == "my")
             {
 
-                var user = userService.GetCurrentUser();
+                // The signed-in user of the session keeps the values it signed in with; the saved profile is read anew.
+                var user = userService.GetUser(userService.GetCurrentUser().ID);
 
                 model.UserForEdit = user;
 
@@ -2021,7 +2022,7 @@ namespace Elvelix.Mvc.Controllers
                             user.AuditStatus = status;
                         }
 
-                        user.DisplayName = display_name;
+                        user.DisplayName = display_name == "1" ? user_name : nick_name;
                         user.Email = email;
                         user.HostUrl = host_url;
                         user.ModifiedTime = DateTime.Now;
@@ -2319,6 +2320,10 @@ namespace Elvelix.Mvc.Controllers
 
                 RoutingConfiguartionBuilder.CreateRouteConfig(rewriting_url, bool.Parse(page_as_index), page_name_for_index);
 
+                // The routes were read from PostRouting.xml at start, and its change restarts nothing here: read them again.
+                using (System.Web.Routing.RouteTable.Routes.GetWriteLock())
+                    ObsaLor.Mvc.ObsaLorApplication.RegisterRoutes(System.Web.Routing.RouteTable.Routes);
+
                 return new JsonResultViewModel { success = true };
 
             }
@@ -2475,7 +2480,7 @@ namespace Elvelix.Mvc.Controllers
 
                 System.IO.Directory.Delete(System.Web.HttpContext.Current.Server.MapPath(string.Format("~/resources/{0}", folder)), true);
 
-                System.IO.Directory.Delete(System.Web.HttpContext.Current.Server.MapPath(string.Format("~/views/themes/{0}", folder)), true);
+                System.IO.Directory.Delete(System.Web.HttpContext.Current.Server.MapPath(string.Format("~/Views/Themes/{0}", folder)), true);
 
                 return new JsonResultViewModel { success = true };
 

@@ -1,0 +1,332 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Elvelix.Tests.Web
+{
+    /// <summary>
+    /// The admin centre's jobs on the started site: each calls the JSON actions by POST as the
+    /// admin pages do, then reads the page that shows the effect.
+    /// </summary>
+    [Collection("Site")]
+    public class AdminTests
+    {
+        private readonly SiteFixture site;
+
+        public AdminTests(SiteFixture site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void PasswordResetQueuesAMailAndAnUnknownUserAnswersItsError()
+        {
+            using (var admin = Admin())
+                NewUser(admin, "reset", 2);
+            using (var client = site.Client())
+            {
+                Assert.Contains("emailOrUserName", client.Get("/SignIn").Html);
+                Ok(client, "ResetPassword", "emailOrUserName", "reset@example.com");
+                Assert.Equal(1L, Query("SELECT COUNT(*) FROM ev_MailOutbond WHERE MailTo = @p0 AND MailBody LIKE '%reset%'", "reset@example.com"));
+                Assert.Equal("/SignIn", client.SignIn("reset", "secret-reset").Path);
+                Assert.Contains("未找到待重置的用户", client.Post("/xp-admin/ResetPassword", "emailOrUserName", "nobody").Html);
+            }
+        }
+
+        [Fact]
+        public void PostsAreWrittenListedFilteredPagedEditedBinnedRestoredAndDeleted()
+        {
+            using (var admin = Admin())
+            {
+                int cat = Id(Ok(admin, "SaveCategory", "termName", "News"));
+                int id = SavePost(admin, "title", "First post", "shortname", "first-post", "content", Uri.EscapeDataString("<p>Hello</p>"),
+                    "tags", "alpha,beta", "cats", cat.ToString(), "trackbacks", "http://127.0.0.1:9/tb");
+                SavePost(admin, "title", "Second post", "shortname", "second-post");
+                Assert.Equal(1L, Query("SELECT COUNT(*) FROM ev_TrackbackOutbond WHERE TrackUrl = @p0 AND PostId = @p1", "http://127.0.0.1:9/tb", id));
+                Page list = admin.Get("/xp-admin/Posts");
+                string tag = Regex.Match(list.Html, "Posts\\?tag=(\\d+)\">alpha<").Groups[1].Value;
+                Assert.Contains("First post", admin.Get("/xp-admin/Posts?cat=" + cat).Html);
+                Assert.Contains("First post", admin.Get("/xp-admin/Posts?tag=" + tag).Html);
+                string found = admin.Get("/xp-admin/Posts?search=First").Html;
+                Assert.True(found.Contains("First post") && !found.Contains("Second post"));
+                Assert.Contains("&lt;p&gt;Hello&lt;/p&gt;", admin.Get("/xp-admin/PostDeal?type=edit&id=" + id).Html);
+                // Paging follows the reading setting.
+                var reading = Form(admin.Get("/xp-admin/Config?type=readingset"));
+                string showPosts = reading["show_posts"];
+                reading["show_posts"] = "1";
+                Ok(admin, "ReadingSetConfig", reading);
+                Assert.Contains("pageid=2", admin.Get("/xp-admin/Posts?status=Publish").Html);
+                Assert.Single(Regex.Matches(admin.Get("/xp-admin/Posts?status=Publish&pageid=2").Html, "class=\"post\""));
+                reading["show_posts"] = showPosts;
+                Ok(admin, "ReadingSetConfig", reading);
+
+                SavePost(admin, "id", id.ToString(), "title", "First draft", "shortname", "first-post", "status", "2", "cats", cat.ToString());
+                Assert.Contains("First draft - 草稿", admin.Get("/xp-admin/Posts?status=Draft").Html);
+                SavePost(admin, "id", id.ToString(), "title", "First private", "shortname", "first-post", "status", "3");
+                Assert.Contains("First private - 私人的", admin.Get("/xp-admin/Posts?status=Private").Html);
+                Ok(admin, "DeletePost", "id", id.ToString());
+                Assert.Contains("First private", admin.Get("/xp-admin/Posts?status=deleted").Html);
+                Ok(admin, "ResetPost", "id", id.ToString());
+                Assert.DoesNotContain("First private", admin.Get("/xp-admin/Posts?status=deleted").Html);
+                Ok(admin, "CompletelyDeletePosts", "id", id.ToString());
+                Assert.DoesNotContain("First private", admin.Get("/xp-admin/Posts").Html);
+            }
+        }
+
+        [Fact]
+        public void PagesAreWrittenEditedAndDeleted()
+        {
+            using (var admin = Admin())
+            {
+                int parent = SavePost(admin, "title", "About", "shortname", "about", "type", "2");
+                int id = SavePost(admin, "title", "Team", "shortname", "team", "type", "2", "parent", parent.ToString());
+                Assert.Contains("Team", admin.Get("/xp-admin/Pages").Html);
+                Assert.Contains("value=\"" + parent + "\" selected=\"selected\"", admin.Get("/xp-admin/PageDeal?type=edit&id=" + id).Html);
+                SavePost(admin, "id", id.ToString(), "title", "Our team", "shortname", "team", "type", "2");
+                Assert.Contains("value=\"Our team\"", admin.Get("/xp-admin/PageDeal?type=edit&id=" + id).Html);
+                Ok(admin, "DeletePost", "id", id.ToString());
+                Assert.Contains("Our team", admin.Get("/xp-admin/Pages?status=deleted").Html);
+                Assert.DoesNotContain("Our team", admin.Get("/xp-admin/Pages?status=Publish").Html);
+            }
+        }
+
+        [Fact]
+        public void CategoriesTagsAndLinkCategoriesAreAddedEditedAndDeleted()
+        {
+            using (var admin = Admin())
+                foreach (var type in new[] { "post", "tags", "links" })
+                {
+                    string page = type == "tags" ? "/xp-admin/Tags" : "/xp-admin/Categories?type=" + type;
+                    Page added = admin.Post("/xp-admin/AddTerm", "term_name", "Term " + type, "term_short_name", "term-" + type, "term_description", "", "type", type);
+                    string id = Regex.Match(added.Html, "id=\"term-(\\d+)\"><td><input name=\"term_name\" value=\"Term " + type).Groups[1].Value;
+                    Ok(admin, "AjaxUpdateTerm", "term_name", "Renamed " + type, "term_short_name", "renamed-" + type, "term_description", "d", "id", id);
+                    Assert.Contains("value=\"Renamed " + type + "\"", admin.Get(page).Html);
+                    Ok(admin, "DeleteTerm", "id", id);
+                    Assert.DoesNotContain("Renamed " + type, admin.Get(page).Html);
+                }
+        }
+
+        [Fact]
+        public void LinksAreListedByCategoryAddedEditedAndDeleted()
+        {
+            using (var admin = Admin())
+            {
+                string cat = Id(Ok(admin, "QuickAddTerm", "term_name", "Friends")).ToString();
+                var link = new Dictionary<string, string> { { "type", "new" }, { "link_name", "Neighbour" }, { "link_url", "http://127.0.0.1/n" }, { "link_description", "" },
+                    { "link_target", "_blank" }, { "link_image", "" }, { "link_rss", "" }, { "link_level", "1" }, { "is_private", "False" }, { "link_cats", cat } };
+                link["id"] = Id(Ok(admin, "SaveLink", link)).ToString();
+                Assert.Contains("Neighbour", admin.Get("/xp-admin/Links?cat=" + cat).Html);
+                link["type"] = "edit";
+                link["link_name"] = "Good neighbour";
+                Ok(admin, "SaveLink", link);
+                Assert.Contains("value=\"Good neighbour\"", admin.Get("/xp-admin/LinkDeal?type=edit&id=" + link["id"]).Html);
+                Ok(admin, "DeleteLink", "id", link["id"]);
+                Assert.DoesNotContain("neighbour", admin.Get("/xp-admin/Links").Html);
+            }
+        }
+
+        [Fact]
+        public void CommentsAreListedModeratedRepliedEditedAndDeleted()
+        {
+            using (var admin = Admin())
+            {
+                int post = SavePost(admin, "title", "Talk", "shortname", "talk");
+                using (var reader = site.Client())
+                    reader.Post("/AddComment", "postId", post.ToString(), "commentContent", "Nice talk", "commentAuthor", "Reader", "authorMail", "reader@example.com", "authorSite", "");
+                string id = Regex.Match(admin.Get("/xp-admin/Comments?postId=" + post).Html, "id=\"comment-(\\d+)\"").Groups[1].Value;
+                foreach (var status in new[] { "1", "2", "3" })
+                {
+                    Ok(admin, "AuditComment", "id", id, "status", status);
+                    Assert.Contains("comment-" + id, admin.Get("/xp-admin/Comments?status=" + status).Html);
+                }
+                Ok(admin, "DoReply", "id", id, "content", Uri.EscapeDataString("Thanks!"));
+                Assert.Contains("Thanks!", admin.Get("/xp-admin/Comments?postId=" + post).Html);
+                Ok(admin, "UpdateComment", "id", id, "author", "Reader", "author_mail", "reader@example.com", "author_url", "", "status", "2", "author_content", Uri.EscapeDataString("Nice talk, edited"));
+                Assert.Contains("Nice talk, edited", admin.Get("/xp-admin/CommentDeal?type=edit&id=" + id).Html);
+                Ok(admin, "DeleteComment", "id", id);
+                Assert.DoesNotContain("comment-" + id + "\"", admin.Get("/xp-admin/Comments").Html);
+            }
+        }
+
+        [Fact]
+        public void UsersAreAddedEditedAndDeletedAndAnAuthorIsRefusedTheEditorPages()
+        {
+            using (var admin = Admin())
+            using (var author = site.Client())
+            {
+                int id = NewUser(admin, "writer", 2);
+                Ok(admin, "SaveUser", "type", "edit", "id", id.ToString(), "user_name", "writer", "nick_name", "Scribe", "email", "writer@example.com",
+                    "host_url", "", "password", "", "display_name", "2", "rule", "2", "status", "1");
+                Assert.Contains("Scribe", admin.Get("/xp-admin/Users").Html);
+                Assert.Equal("/xp-admin", author.SignIn("writer", "secret-writer").Path);
+                Assert.Contains("value=\"Scribe\"", author.Get("/xp-admin/UserDeal?type=my").Html);
+                Ok(author, "SaveUser", "type", "edit", "id", id.ToString(), "user_name", "writer", "nick_name", "Quill", "email", "writer@example.com",
+                    "host_url", "", "password", "", "display_name", "2", "rule", "1", "status", "1");
+                Assert.Contains("value=\"Quill\"", author.Get("/xp-admin/UserDeal?type=my").Html);
+                // The author kept its role, and the editor-only pages and actions refuse it.
+                Assert.Contains("没有权限", author.Get("/xp-admin/Users").Html);
+                Assert.Contains("没有权限", author.Post("/xp-admin/DeleteTerm", "id", "1").Html);
+                Assert.Contains("没有足够的权限", author.Post("/xp-admin/SaveUser", "type", "new", "user_name", "x", "rule", "1", "status", "1").Html);
+                Ok(admin, "DeleteUser", "id", id.ToString());
+                Assert.DoesNotContain("Quill", admin.Get("/xp-admin/Users").Html);
+            }
+        }
+
+        [Fact]
+        public void EachSettingIsSavedShownAgainAndTakesEffect()
+        {
+            using (var admin = Admin())
+            using (var reader = site.Client())
+            {
+                int post = SavePost(admin, "title", "Settings post", "shortname", "settings-post");
+                var changes = new[] {
+                    new[] { "normal", "NormalConfig", "site_name", "Renamed Blog" }, new[] { "readingset", "ReadingSetConfig", "meta_keywords", "k1" },
+                    new[] { "comment", "CommentConfig", "comment_blacklist", "spam" }, new[] { "mail", "MailConfig", "smtp_SSL", "True" },
+                    new[] { "cache", "CacheConfig", "cache_expire", "7" } };
+                foreach (var change in changes)
+                {
+                    string page = "/xp-admin/Config?type=" + change[0];
+                    var form = Form(admin.Get(page));
+                    string old = form[change[2]];
+                    form[change[2]] = change[3];
+                    Ok(admin, change[1], form);
+                    Assert.Equal(change[3], Form(admin.Get(page))[change[2]]);
+                    // The blog name shows in every admin title; a comment with a blacklisted word is spam.
+                    if (change[0] == "normal") Assert.Contains("Renamed Blog", admin.Get("/xp-admin").Html);
+                    if (change[0] == "comment")
+                    {
+                        reader.Post("/AddComment", "postId", post.ToString(), "commentContent", "buy spam now", "commentAuthor", "Bot", "authorMail", "bot@example.com", "authorSite", "");
+                        Assert.Contains("buy spam now", admin.Get("/xp-admin/Comments?status=3").Html);
+                    }
+                    form[change[2]] = old;
+                    Ok(admin, change[1], form);
+                }
+                Ok(admin, "ClearCache");
+            }
+        }
+
+        [Fact]
+        public void RewritingChangesThePostUrlOnThePublicSite()
+        {
+            using (var admin = Admin())
+            {
+                int id = SavePost(admin, "title", "Moving post", "shortname", "moving-post");
+                var form = Form(admin.Get("/xp-admin/Config?type=rewriting"));
+                string old = form["rewriting_url"];
+                form["rewriting_url"] = "post/{postid}.html";
+                Ok(admin, "RewritingConfig", form);
+                try
+                {
+                    Assert.Equal("post/{postid}.html", Form(admin.Get("/xp-admin/Config?type=rewriting"))["rewriting_url"]);
+                    Assert.Contains("\"url\":\"/post/" + id + ".html\"", Ok(admin, "SavePost", "id", id.ToString(), "title", "Moving post", "shortname", "moving-post",
+                        "content", "", "contentabs", "", "status", "1", "enablecomment", "1", "tags", "", "cats", "", "trackbacks", "", "type", "1"));
+                    using (var reader = site.Client())
+                        Assert.Contains("Moving post", reader.Get("/post/" + id + ".html").Html);
+                }
+                finally
+                {
+                    form["rewriting_url"] = old;
+                    Ok(admin, "RewritingConfig", form);
+                }
+            }
+        }
+
+        [Fact]
+        public void ThemesAreListedAndChangedAndTheCacheCleared()
+        {
+            using (var admin = Admin())
+            {
+                Assert.Contains("id=\"currentTheme\"", admin.Get("/xp-admin/Themes").Html);
+                try
+                {
+                    Ok(admin, "ChangeTheme", "folder", "none");
+                    Assert.Contains("folder: 'default'", admin.Get("/xp-admin/Themes").Html);
+                }
+                finally
+                {
+                    Ok(admin, "ChangeTheme", "folder", "default");
+                }
+                Assert.Contains("(default)", Regex.Match(admin.Get("/xp-admin/Themes").Html, "id=\"currentTheme\">.*").Value);
+                Ok(admin, "ClearCache");
+            }
+        }
+
+        private SiteClient Admin()
+        {
+            var client = site.Client();
+            client.SignIn("Admin", site.AdminPassword);
+            return client;
+        }
+
+        private static int NewUser(SiteClient admin, string name, int rule)
+        {
+            return Id(Ok(admin, "SaveUser", "type", "new", "user_name", name, "nick_name", name, "email", name + "@example.com", "host_url", "",
+                "password", "secret-" + name, "display_name", "1", "rule", rule.ToString(), "status", "1"));
+        }
+
+        /// <summary>Saves a published post with comments on (or what the fields say) and returns its id.</summary>
+        private static int SavePost(SiteClient client, params string[] fields)
+        {
+            var post = new Dictionary<string, string> { { "title", "" }, { "shortname", "" }, { "content", "" }, { "contentabs", "" }, { "status", "1" },
+                { "enablecomment", "1" }, { "tags", "" }, { "cats", "" }, { "trackbacks", "" }, { "type", "1" } };
+            for (int i = 0; i < fields.Length; i += 2) post[fields[i]] = fields[i + 1];
+            return Id(Ok(client, "SavePost", post));
+        }
+
+        private static string Ok(SiteClient client, string action, params string[] namesAndValues)
+        {
+            var fields = new Dictionary<string, string>();
+            for (int i = 0; i < namesAndValues.Length; i += 2) fields[namesAndValues[i]] = namesAndValues[i + 1];
+            return Ok(client, action, fields);
+        }
+
+        /// <summary>Posts to a JSON action and asserts its success.</summary>
+        private static string Ok(SiteClient client, string action, IDictionary<string, string> fields)
+        {
+            string json = client.Post("/xp-admin/" + action, fields).Html;
+            Assert.Contains("\"success\":true", json);
+            return json;
+        }
+
+        private static int Id(string json)
+        {
+            return int.Parse(Regex.Match(json, "\"id\":(\\d+)").Groups[1].Value);
+        }
+
+        /// <summary>The inputs of a settings page as the page's script sends them: a checkbox as
+        /// True or False, a radio button only when checked.</summary>
+        private static Dictionary<string, string> Form(Page page)
+        {
+            var fields = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(page.Html, "<input[^>]*name=\"([^\"]*)\"[^>]*>"))
+            {
+                string type = Regex.Match(input.Value, "type=\"(\\w+)\"").Groups[1].Value;
+                bool isChecked = input.Value.Contains("checked=");
+                if (type == "checkbox") fields[input.Groups[1].Value] = isChecked ? "True" : "False";
+                else if (type != "radio" || isChecked) fields[input.Groups[1].Value] = System.Net.WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+            }
+            return fields;
+        }
+
+        private object Query(string sql, params object[] values)
+        {
+            using (var connection = (DbConnection)Activator.CreateInstance(Type.GetType("Mono.Data.Sqlite.SqliteConnection, Mono.Data.Sqlite"), "Data Source=" + Path.Combine(site.Root, "App_Data", "elvelix.db")))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = sql;
+                for (int i = 0; i < values.Length; i++)
+                {
+                    var parameter = command.CreateParameter();
+                    parameter.ParameterName = "@p" + i;
+                    parameter.Value = values[i];
+                    command.Parameters.Add(parameter);
+                }
+                return command.ExecuteScalar();
+            }
+        }
+    }
+}
