@@ -21,7 +21,7 @@ namespace ObsaLor.Mvc.BackgroundServices {
 
         private void Send(IMailOutbond mail, Site site) {
             if (SmtpMail.CreateInstance(site.SmtpServer, site.MailUserName, site.MailPassword, site.MailDisplayName,
-                    site.SmtpPort, true).Send(mail.MailTitle, mail.MailBody, mail.MailTo.Split(';'))) {
+                    site.SmtpPort, site.SmtpSSL).Send(mail.MailTitle, mail.MailBody, mail.MailTo.Split(';'))) {
                 SF.MailOutbondService.MakeSuccess(mail);
             }
             else {

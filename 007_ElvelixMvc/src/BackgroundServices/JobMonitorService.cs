@@ -10,7 +10,7 @@ using Elvelix.IOC;
 namespace Elvelix.Mvc.BackgroundServices
 {
     /// <summary>
-    /// Task that rebuilds App_Data/Jobs.xml from the job list each time it runs.
+    /// Task that rebuilds App_Data/Jobs.xml from the job list when the list has changed.
     /// </summary>
     public class JobMonitorService : ITask
     {
@@ -22,7 +22,7 @@ namespace Elvelix.Mvc.BackgroundServices
 
         private void AddJobToConfig(IList<IJob> jobs)
         {
-            string text = "<job name=\"{0}\" startDate=\"{1}\" endDate=\"{2}\" startTime=\"{3}\" endTime=\"{4}\" assembly=\"{5}\" class=\"{6}\" interval=\"{7}\"></job>\r\n";
+            string text = "<job name=\"{0}\" beginDate=\"{1}\" endDate=\"{2}\" beginTime=\"{3}\" endTime=\"{4}\" assembly=\"{5}\" class=\"{6}\" interval=\"{7}\"></job>\r\n";
             StringBuilder sbJobs = new StringBuilder();
             foreach (IJob job in jobs)
             {
@@ -35,7 +35,13 @@ namespace Elvelix.Mvc.BackgroundServices
             // The template's {0} receives every job line; other literal braces in the template
             // would make string.Format throw.
             string jobContent = string.Format(config, sbJobs.ToString());
+            // Web.config reads Jobs.xml as the "Jobs" section once, at start: an unchanged list is not
+            // written again, and a changed one restarts the application so that the new list is
+            // scheduled (Mono does not restart on changes under App_Data by itself).
+            if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "/App_Data/Jobs.xml") && File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "/App_Data/Jobs.xml") == jobContent)
+                return;
             File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "/App_Data/Jobs.xml", jobContent);
+            System.Web.HttpRuntime.UnloadAppDomain();
         }
     }
 }
