@@ -87,7 +87,7 @@ namespace Elvelix.Tests.Web
         /// loopback port without SSL.</summary>
         private int SetMailServer()
         {
-            int port = FreePort();
+            int port = SiteFixture.FreePort();
             using (var client = site.Client())
             {
                 client.SignIn("Admin", site.AdminPassword);
@@ -121,15 +121,6 @@ namespace Elvelix.Tests.Web
         {
             for (var watch = Stopwatch.StartNew(); !condition(); Thread.Sleep(200))
                 Assert.True(watch.ElapsedMilliseconds < 30000, "timed out");
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         /// <summary>Debian's aiosmtpd on a loopback port; Received is what it printed.</summary>

@@ -82,7 +82,7 @@ namespace Elvelix.Tests.Web
             Process.Start(new ProcessStartInfo("ln", string.Format("-s \"{0}\" \"{1}\"", target, link)) { UseShellExecute = false }).WaitForExit();
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
