@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -30,7 +28,7 @@ namespace Elvelix.Tests.Web
             {
                 Assert.Contains("emailOrUserName", client.Get("/SignIn").Html);
                 Ok(client, "ResetPassword", "emailOrUserName", "reset@example.com");
-                Assert.Equal(1L, Query("SELECT COUNT(*) FROM ev_MailOutbond WHERE MailTo = @p0 AND MailBody LIKE '%reset%'", "reset@example.com"));
+                Assert.Equal(1L, site.Query("SELECT COUNT(*) FROM ev_MailOutbond WHERE MailTo = @p0 AND MailBody LIKE '%reset%'", "reset@example.com"));
                 Assert.Equal("/SignIn", client.SignIn("reset", "secret-reset").Path);
                 Assert.Contains("未找到待重置的用户", client.Post("/xp-admin/ResetPassword", "emailOrUserName", "nobody").Html);
             }
@@ -45,7 +43,7 @@ namespace Elvelix.Tests.Web
                 int id = SavePost(admin, "title", "First post", "shortname", "first-post", "content", Uri.EscapeDataString("<p>Hello</p>"),
                     "tags", "alpha,beta", "cats", cat.ToString(), "trackbacks", "http://127.0.0.1:9/tb");
                 SavePost(admin, "title", "Second post", "shortname", "second-post");
-                Assert.Equal(1L, Query("SELECT COUNT(*) FROM ev_TrackbackOutbond WHERE TrackUrl = @p0 AND PostId = @p1", "http://127.0.0.1:9/tb", id));
+                Assert.Equal(1L, site.Query("SELECT COUNT(*) FROM ev_TrackbackOutbond WHERE TrackUrl = @p0 AND PostId = @p1", "http://127.0.0.1:9/tb", id));
                 Page list = admin.Get("/xp-admin/Posts");
                 string tag = Regex.Match(list.Html, "Posts\\?tag=(\\d+)\">alpha<").Groups[1].Value;
                 Assert.Contains("First post", admin.Get("/xp-admin/Posts?cat=" + cat).Html);
@@ -54,7 +52,7 @@ namespace Elvelix.Tests.Web
                 Assert.True(found.Contains("First post") && !found.Contains("Second post"));
                 Assert.Contains("&lt;p&gt;Hello&lt;/p&gt;", admin.Get("/xp-admin/PostDeal?type=edit&id=" + id).Html);
                 // Paging follows the reading setting.
-                var reading = Form(admin.Get("/xp-admin/Config?type=readingset"));
+                var reading = admin.Get("/xp-admin/Config?type=readingset").Fields();
                 string showPosts = reading["show_posts"];
                 reading["show_posts"] = "1";
                 Ok(admin, "ReadingSetConfig", reading);
@@ -189,11 +187,11 @@ namespace Elvelix.Tests.Web
                 foreach (var change in changes)
                 {
                     string page = "/xp-admin/Config?type=" + change[0];
-                    var form = Form(admin.Get(page));
+                    var form = admin.Get(page).Fields();
                     string old = form[change[2]];
                     form[change[2]] = change[3];
                     Ok(admin, change[1], form);
-                    Assert.Equal(change[3], Form(admin.Get(page))[change[2]]);
+                    Assert.Equal(change[3], admin.Get(page).Fields()[change[2]]);
                     // The blog name shows in every admin title; a comment with a blacklisted word is spam.
                     if (change[0] == "normal") Assert.Contains("Renamed Blog", admin.Get("/xp-admin").Html);
                     if (change[0] == "comment")
@@ -214,13 +212,13 @@ namespace Elvelix.Tests.Web
             using (var admin = Admin())
             {
                 int id = SavePost(admin, "title", "Moving post", "shortname", "moving-post");
-                var form = Form(admin.Get("/xp-admin/Config?type=rewriting"));
+                var form = admin.Get("/xp-admin/Config?type=rewriting").Fields();
                 string old = form["rewriting_url"];
                 form["rewriting_url"] = "post/{postid}.html";
                 Ok(admin, "RewritingConfig", form);
                 try
                 {
-                    Assert.Equal("post/{postid}.html", Form(admin.Get("/xp-admin/Config?type=rewriting"))["rewriting_url"]);
+                    Assert.Equal("post/{postid}.html", admin.Get("/xp-admin/Config?type=rewriting").Fields()["rewriting_url"]);
                     Assert.Contains("\"url\":\"/post/" + id + ".html\"", Ok(admin, "SavePost", "id", id.ToString(), "title", "Moving post", "shortname", "moving-post",
                         "content", "", "contentabs", "", "status", "1", "enablecomment", "1", "tags", "", "cats", "", "trackbacks", "", "type", "1"));
                     using (var reader = site.Client())
@@ -294,39 +292,6 @@ namespace Elvelix.Tests.Web
         private static int Id(string json)
         {
             return int.Parse(Regex.Match(json, "\"id\":(\\d+)").Groups[1].Value);
-        }
-
-        /// <summary>The inputs of a settings page as the page's script sends them: a checkbox as
-        /// True or False, a radio button only when checked.</summary>
-        private static Dictionary<string, string> Form(Page page)
-        {
-            var fields = new Dictionary<string, string>();
-            foreach (Match input in Regex.Matches(page.Html, "<input[^>]*name=\"([^\"]*)\"[^>]*>"))
-            {
-                string type = Regex.Match(input.Value, "type=\"(\\w+)\"").Groups[1].Value;
-                bool isChecked = input.Value.Contains("checked=");
-                if (type == "checkbox") fields[input.Groups[1].Value] = isChecked ? "True" : "False";
-                else if (type != "radio" || isChecked) fields[input.Groups[1].Value] = System.Net.WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
-            }
-            return fields;
-        }
-
-        private object Query(string sql, params object[] values)
-        {
-            using (var connection = (DbConnection)Activator.CreateInstance(Type.GetType("Mono.Data.Sqlite.SqliteConnection, Mono.Data.Sqlite"), "Data Source=" + Path.Combine(site.Root, "App_Data", "elvelix.db")))
-            using (var command = connection.CreateCommand())
-            {
-                connection.Open();
-                command.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                {
-                    var parameter = command.CreateParameter();
-                    parameter.ParameterName = "@p" + i;
-                    parameter.Value = values[i];
-                    command.Parameters.Add(parameter);
-                }
-                return command.ExecuteScalar();
-            }
         }
     }
 }

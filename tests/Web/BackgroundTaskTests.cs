@@ -1,5 +1,4 @@
 using System;
-using System.Data.Common;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -7,10 +6,8 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Elvelix.Interface.Model;
-using Elvelix.Interface.Repositories;
 using Elvelix.Interface.Services;
 using Elvelix.IOC;
-using Elvelix.Repository;
 using ObsaLor.Task;
 using Xunit;
 
@@ -40,11 +37,11 @@ namespace Elvelix.Tests.Web
             {
                 jobs.QueueMail("reader@example.com", "Mail job");
                 string query = "SELECT {0} FROM ev_MailOutbond WHERE MailTitle = @p0";
-                Until(() => Convert.ToInt32(jobs.Query(string.Format(query, "RetryCount"), "Mail job")) < 20);
-                Assert.False(Convert.ToBoolean(jobs.Query(string.Format(query, "IsSend"), "Mail job")));
+                Until(() => Convert.ToInt32(site.Query(string.Format(query, "RetryCount"), "Mail job")) < 20);
+                Assert.False(Convert.ToBoolean(site.Query(string.Format(query, "IsSend"), "Mail job")));
                 using (var smtp = new SmtpServer(port))
                 {
-                    Until(() => Convert.ToBoolean(jobs.Query(string.Format(query, "IsSend"), "Mail job")));
+                    Until(() => Convert.ToBoolean(site.Query(string.Format(query, "IsSend"), "Mail job")));
                     Until(() => smtp.Received.Contains("reader@example.com"));
                 }
             });
@@ -57,7 +54,7 @@ namespace Elvelix.Tests.Web
             string jobsXml = Path.Combine(site.Root, "App_Data", "Jobs.xml");
             RunJobs("Elvelix.Mvc.BackgroundServices.JobMonitorService", jobs =>
             {
-                jobs.Query("INSERT INTO ev_Job (Name, BeginTime, EndTime, Interval, AssemblyName, ClassName) VALUES (@p0, '0:00', '23:59', 300, 'Elvelix.Mvc', 'ObsaLor.Mvc.BackgroundServices.MailService')", "Table Mail");
+                site.Query("INSERT INTO ev_Job (Name, BeginTime, EndTime, Interval, AssemblyName, ClassName) VALUES (@p0, '0:00', '23:59', 300, 'Elvelix.Mvc', 'ObsaLor.Mvc.BackgroundServices.MailService')", "Table Mail");
                 jobs.QueueMail("table@example.com", "Job table");
                 Until(() => File.ReadAllText(jobsXml).Contains("Table Mail"));
             });
@@ -78,7 +75,7 @@ namespace Elvelix.Tests.Web
                     Assert.Contains("\"success\":true", client.Post("/xp-admin/SavePost", "title", "Title " + post[0], "shortname", post[0], "content", "Text of " + post[0],
                         "contentabs", "", "status", "1", "enablecomment", "1", "tags", "", "cats", "", "trackbacks", post[1], "type", "1").Html);
                 RunJobs("Elvelix.Mvc.BackgroundServices.TrackbackService", jobs =>
-                    Until(() => Convert.ToBoolean(jobs.Query("SELECT IsSend FROM ev_TrackbackOutbond WHERE TrackUrl = @p0", target))));
+                    Until(() => Convert.ToBoolean(site.Query("SELECT IsSend FROM ev_TrackbackOutbond WHERE TrackUrl = @p0", target))));
                 Assert.Contains("Text of bg-pinger", client.Get("/post/bg-target").Html);
             }
         }
@@ -177,26 +174,6 @@ namespace Elvelix.Tests.Web
         public void QueueMail(string to, string title)
         {
             IOCContainer.Instance.Resolve<IMailOutbondService>().AddMail(new MailOutBondModel { MailTo = to, MailTitle = title, MailBody = title, RetryCount = 20 });
-        }
-
-        /// <summary>Runs SQL on the site's database with the values as @p0, @p1, ...; returns the
-        /// first column of the first row.</summary>
-        public object Query(string sql, params object[] values)
-        {
-            using (DbConnection conn = ((SessionRepository)IOCContainer.Instance.Resolve<ISessionRepository>()).GetSession().CreateConnection())
-            {
-                conn.Open();
-                DbCommand cmd = conn.CreateCommand();
-                cmd.CommandText = sql;
-                for (int i = 0; i < values.Length; i++)
-                {
-                    DbParameter parameter = cmd.CreateParameter();
-                    parameter.ParameterName = "@p" + i;
-                    parameter.Value = values[i];
-                    cmd.Parameters.Add(parameter);
-                }
-                return cmd.ExecuteScalar();
-            }
         }
     }
 }

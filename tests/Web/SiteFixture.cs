@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -65,6 +66,26 @@ namespace Elvelix.Tests.Web
             }
         }
 
+        /// <summary>Runs SQL on the site's SQLite database with the values as @p0, @p1, ...; returns the
+        /// first column of the first row.</summary>
+        public object Query(string sql, params object[] values)
+        {
+            using (var connection = (DbConnection)Activator.CreateInstance(Type.GetType("Mono.Data.Sqlite.SqliteConnection, Mono.Data.Sqlite"), "Data Source=" + System.IO.Path.Combine(Root, "App_Data", "elvelix.db")))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = sql;
+                for (int i = 0; i < values.Length; i++)
+                {
+                    var parameter = command.CreateParameter();
+                    parameter.ParameterName = "@p" + i;
+                    parameter.Value = values[i];
+                    command.Parameters.Add(parameter);
+                }
+                return command.ExecuteScalar();
+            }
+        }
+
         public SiteClient Client()
         {
             return new SiteClient(BaseUrl);
@@ -102,14 +123,17 @@ namespace Elvelix.Tests.Web
         public int Status;
         public string Html;
 
-        /// <summary>The named inputs of the page's forms with their values.</summary>
+        /// <summary>The named inputs of the page's forms with the values a browser sends: a checkbox
+        /// True or False, a radio button only when checked.</summary>
         public Dictionary<string, string> Fields()
         {
             var fields = new Dictionary<string, string>();
-            foreach (Match input in Regex.Matches(Html, "<input[^>]*>"))
+            foreach (Match input in Regex.Matches(Html, "<input[^>]*name=\"([^\"]*)\"[^>]*>"))
             {
-                string name = Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value;
-                if (name != "") fields[name] = WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+                string type = Regex.Match(input.Value, "type=\"(\\w+)\"").Groups[1].Value;
+                bool isChecked = input.Value.Contains("checked=");
+                if (type == "checkbox") fields[input.Groups[1].Value] = isChecked ? "True" : "False";
+                else if (type != "radio" || isChecked) fields[input.Groups[1].Value] = WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
             }
             return fields;
         }
