@@ -6,7 +6,7 @@ namespace Elvelix
     {
         private static readonly Regex Tags = new Regex(@"<[^>]*>");
         private static readonly Regex UnsafeElements = new Regex(@"<(script|style)\b[\s\S]*?(</\1\s*>|$)|</?(iframe|frame|frameset|object|embed|applet|form|meta|link|base)\b[^>]*>", RegexOptions.IgnoreCase);
-        private static readonly Regex UnsafeAttributes = new Regex(@"\s(?:on\w+|\w+(?=\s*=\s*[""']?\s*(?:javascript|vbscript):))\s*=\s*(?:""[^""]*""|'[^']*'|[^\s>]*)", RegexOptions.IgnoreCase);
+        private static readonly Regex UnsafeAttributes = new Regex(@"[\s/](?:on\w+|\w+(?=\s*=\s*[""']?\s*(?:javascript|vbscript):))\s*=\s*(?:""[^""]*""|'[^']*'|[^\s>]*)", RegexOptions.IgnoreCase);
         private static readonly Regex Links = new Regex(@"https?://|ftp://|www\.|<a\s", RegexOptions.IgnoreCase);
 
         /// <summary>

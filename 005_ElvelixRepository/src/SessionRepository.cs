@@ -96,6 +96,11 @@ namespace Elvelix.Repository
         {
             string dbScript = File.ReadAllText(dbScriptPath);
 
+            // A quote in a value is doubled, so it stays inside the script's quoted literals.
+            email = email.Replace("'", "''");
+            host = host.Replace("'", "''");
+            blogname = blogname.Replace("'", "''");
+
             string sql = string.Format(dbScript, tbprefix,adminPass,email,host,host,blogname,email,"Admin", hashedemail);
 
             DbSession session = GetSession(connectionString);

@@ -71,6 +71,7 @@ namespace Elvelix.Tests.Web
                 Assert.DoesNotContain("First private", admin.Get("/xp-admin/Posts?status=deleted").Html);
                 Ok(admin, "CompletelyDeletePosts", "id", id.ToString());
                 Assert.DoesNotContain("First private", admin.Get("/xp-admin/Posts").Html);
+                Assert.Contains("Posts?cat=" + cat + "\">0<", admin.Get("/xp-admin/Categories?type=post").Html);
             }
         }
 
@@ -117,9 +118,12 @@ namespace Elvelix.Tests.Web
                     { "link_target", "_blank" }, { "link_image", "" }, { "link_rss", "" }, { "link_level", "1" }, { "is_private", "False" }, { "link_cats", cat } };
                 link["id"] = Id(Ok(admin, "SaveLink", link)).ToString();
                 Assert.Contains("Neighbour", admin.Get("/xp-admin/Links?cat=" + cat).Html);
+                Assert.Contains(">Neighbour</a>", site.Client().Get("/").Html);
                 link["type"] = "edit";
                 link["link_name"] = "Good neighbour";
                 Ok(admin, "SaveLink", link);
+                // The footer of the public blog shows the link as edited.
+                Assert.Contains(">Good neighbour</a>", site.Client().Get("/").Html);
                 Assert.Contains("value=\"Good neighbour\"", admin.Get("/xp-admin/LinkDeal?type=edit&id=" + link["id"]).Html);
                 Ok(admin, "DeleteLink", "id", link["id"]);
                 Assert.DoesNotContain("neighbour", admin.Get("/xp-admin/Links").Html);

@@ -54,7 +54,10 @@ namespace Elvelix.Tests.Web
             string jobsXml = Path.Combine(site.Root, "App_Data", "Jobs.xml");
             RunJobs("Elvelix.Mvc.BackgroundServices.JobMonitorService", jobs =>
             {
-                site.Query("INSERT INTO ev_Job (Name, BeginTime, EndTime, Interval, AssemblyName, ClassName) VALUES (@p0, '0:00', '23:59', 300, 'Elvelix.Mvc', 'ObsaLor.Mvc.BackgroundServices.MailService')", "Table Mail");
+                string insert = "INSERT INTO ev_Job (Name, BeginTime, EndTime, Interval, AssemblyName, ClassName) VALUES (@p0, @p1, '23:59', 300, 'Elvelix.Mvc', 'ObsaLor.Mvc.BackgroundServices.MailService')";
+                // A row with a time that does not parse is skipped; the other jobs and the site go on.
+                site.Query(insert, "Noon Mail", "noon");
+                site.Query(insert, "Table Mail", "0:00");
                 jobs.QueueMail("table@example.com", "Job table");
                 Until(() => File.ReadAllText(jobsXml).Contains("Table Mail"));
             });
@@ -62,6 +65,8 @@ namespace Elvelix.Tests.Web
             // Restarted, the site schedules the jobs of Jobs.xml: here only those.
             using (var smtp = new SmtpServer(port))
                 RunJobs(null, jobs => Until(() => smtp.Received.Contains("table@example.com")));
+            using (var client = site.Client())
+                Assert.Equal(200, client.Get("/").Status);
         }
 
         [Fact]

@@ -20,6 +20,7 @@ namespace Elvelix.Tests.Web
             Assert.StartsWith("/install-complete", site.Installed.Path);
             Assert.Matches("^[^ ]{6,}$", site.AdminPassword);
             Assert.True(File.Exists(Path.Combine(site.Root, "App_Data", "elvelix.db")));
+            Assert.Equal("Tom's Blog", site.Query("SELECT ConfigValue FROM ev_SysConfig WHERE ConfigKey = 'BlogName'"));
             // Once installed, the wizard sends visitors away.
             using (var client = site.Client())
                 Assert.DoesNotContain("/install", client.Get("/install-config").Path);

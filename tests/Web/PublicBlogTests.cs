@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Common;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
-using MySoft.Data;
 using Xunit;
 
 namespace Elvelix.Tests.Web
@@ -141,6 +138,10 @@ namespace Elvelix.Tests.Web
                 Page about = client.Get("/pb-about");
                 Assert.Equal(200, about.Status);
                 Assert.Contains("Body of About us", about.Html);
+                // A draft is unknown to a visitor and shown to the signed-in admin.
+                Assert.Equal("/404", client.Get("/post/pb-draft").Path);
+                client.SignIn("Admin", site.AdminPassword);
+                Assert.Contains("Body of Hidden draft", client.Get("/post/pb-draft").Html);
             }
         }
 
@@ -149,25 +150,15 @@ namespace Elvelix.Tests.Web
         {
             using (var visitor = site.Client())
             {
-                Page shown = Comment(visitor, 3, "Plain reader", "A plain comment");
+                Page shown = Comment(visitor, 3, "Plain reader", "A <b>plain</b> comment<img/src=x/onerror=alert(1)>");
                 Assert.Equal("/post/pb-post-3", shown.Path);
-                Assert.Contains("A plain comment", shown.Html);
+                Assert.Contains("A <b>plain</b> comment<img/src=x>", shown.Html);
                 // A link in a comment holds it for moderation by the seeded settings.
-                Page held = Comment(visitor, 4, "Linking reader", "See http://spam.example");
+                Page held = Comment(visitor, 4, "Linking <reader>", "See http://spam.example");
                 Assert.Equal("/post/pb-post-4?isPending=true", held.Path);
                 Assert.Contains("id=\"pending\"", held.Html);
                 Assert.DoesNotContain("See http://spam.example", held.Html);
-                using (DbConnection conn = new DbSession(ProviderFactory.CreateDbProvider(ProviderType.SQLite, "Data Source=" + Path.Combine(site.Root, "App_Data", "elvelix.db"))).CreateConnection())
-                {
-                    conn.Open();
-                    DbCommand cmd = conn.CreateCommand();
-                    cmd.CommandText = "SELECT COUNT(*) FROM ev_MailOutbond WHERE MailTitle LIKE @title";
-                    DbParameter title = cmd.CreateParameter();
-                    title.ParameterName = "@title";
-                    title.Value = "%Public post 4%";
-                    cmd.Parameters.Add(title);
-                    Assert.Equal(1L, Convert.ToInt64(cmd.ExecuteScalar()));
-                }
+                Assert.Equal(1L, site.Query("SELECT COUNT(*) FROM ev_MailOutbond WHERE MailTitle LIKE @p0 AND MailBody LIKE '%Linking &lt;reader&gt;%'", "%Public post 4%"));
                 Page noName = Comment(visitor, 3, "", "Nameless");
                 Assert.StartsWith("/Info?msg=", noName.Path);
                 Assert.Contains("<p id=\"message\">请留下您的名字</p>", noName.Html);

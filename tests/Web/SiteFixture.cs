@@ -60,7 +60,7 @@ namespace Elvelix.Tests.Web
                 var form = client.Post("/install").Fields();
                 form["dbname"] = "elvelix"; form["tbprefix"] = "ev_"; form["blogname"] = ""; form["blogemail"] = "admin@example.com";
                 EmptyField = client.Post("/install-config", form);
-                form["blogname"] = "Test Blog";
+                form["blogname"] = "Tom's Blog";
                 Installed = client.Post("/install-config", form);
                 AdminPassword = Regex.Match(Installed.Html, "id=\"adminPass\">([^<]+)<").Groups[1].Value;
             }

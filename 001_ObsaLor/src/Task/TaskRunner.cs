@@ -8,7 +8,7 @@ namespace ObsaLor.Task
     /// <summary>
     /// Runs each job on its own timer: every Interval milliseconds, if the moment lies between
     /// BeginDate and EndDate and inside the daily BeginTime-EndTime window (whole minutes, both
-    /// ends included), a new instance of its ITask class runs. A run that throws affects no other
+    /// ends included; a time that does not parse skips the run), a new instance of its ITask class runs. A run that throws affects no other
     /// run, and a run still busy when the next one is due makes that one skip.
     /// </summary>
     public class TaskRunner
@@ -49,7 +49,9 @@ namespace ObsaLor.Task
             Job job = (Job)state;
             DateTime now = DateTime.Now;
             TimeSpan minute = new TimeSpan(now.Hour, now.Minute, 0);
-            if (now < job.BeginDate || now > job.EndDate || minute < TimeSpan.Parse(job.BeginTime) || minute > TimeSpan.Parse(job.EndTime) || !Monitor.TryEnter(job))
+            TimeSpan begin, end;
+            if (now < job.BeginDate || now > job.EndDate || !TimeSpan.TryParse(job.BeginTime, out begin) || !TimeSpan.TryParse(job.EndTime, out end)
+                || minute < begin || minute > end || !Monitor.TryEnter(job))
                 return;
             try
             {

@@ -238,7 +238,7 @@ namespace Elvelix.Mvc.Controllers
         {
             string dbConfigTemplate = System.IO.File.ReadAllText(Server.MapPath("/App_Data/Templates/DbConfigTemplate.xml"));
 
-            string config = string.Format(dbConfigTemplate, dbConntionstring);
+            string config = string.Format(dbConfigTemplate, System.Security.SecurityElement.Escape(dbConntionstring));
 
             System.IO.File.WriteAllText(HttpContext.Server.MapPath("/App_Data/DB.connection"), config, Encoding.UTF8);
         }
@@ -747,6 +747,9 @@ namespace Elvelix.Mvc.Controllers
 
                 postService.Delete(id);
 
+                termService.RemoveRelationShip(id, "tags");
+                termService.RemoveRelationShip(id, "post");
+
                 ResetCache();
 
                 return new JsonResultViewModel { success = true };
@@ -1142,6 +1145,8 @@ namespace Elvelix.Mvc.Controllers
 
             termService.AddTermClassify(term_name, term_short_name, term_description, type);
 
+            ResetCache();
+
 
             if (type == "tags")
             {
@@ -1335,6 +1340,8 @@ namespace Elvelix.Mvc.Controllers
 
                 linkService.DeleteLink(id);
 
+                termService.RemoveRelationShip(id, "links");
+
                 ResetCache();
 
             }
@@ -1444,6 +1451,8 @@ namespace Elvelix.Mvc.Controllers
                                 }
                             }
                         }
+
+                        ResetCache();
 
                         return new CommonJsonModel { id = link.ID, success = true };
                     }

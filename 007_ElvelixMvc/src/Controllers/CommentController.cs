@@ -1,3 +1,4 @@
+using System.Web;
 using System.Web.Mvc;
 using Elvelix.Interface.Model;
 using Elvelix.Interface.Services;
@@ -80,7 +81,7 @@ namespace Elvelix.Mvc.Controllers
             {
                 MailTo = site.AdminEmail,
                 MailTitle = string.Format("[{0}]请审核“{1}”上的评论",site.BlogName,post.PostTitle),
-                MailBody=string.Format(t,post.PostTitle,comment.Author,comment.AuthorIP,comment.AuthorEmail,comment.AuthorUrl,comment.CommentContent,Url.URL_AdminUrl("Comments?status=" + (int)CommentStatus.Pending),commentService.GetCount(CommentStatus.Pending)),
+                MailBody=string.Format(t,post.PostTitle,HttpUtility.HtmlEncode(comment.Author),HttpUtility.HtmlEncode(comment.AuthorIP),HttpUtility.HtmlEncode(comment.AuthorEmail),HttpUtility.HtmlEncode(comment.AuthorUrl),HttpUtility.HtmlEncode(comment.CommentContent),Url.URL_AdminUrl("Comments?status=" + (int)CommentStatus.Pending),commentService.GetCount(CommentStatus.Pending)),
                 RetryCount=26
             });
         }

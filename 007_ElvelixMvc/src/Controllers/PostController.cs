@@ -101,6 +101,11 @@ namespace Elvelix.Mvc.Controllers
         public ActionResult Item(PostData postData)
         {
             var model = GetPostViewModel(postData, configService.GetCommentPageSize(), false);
+            if (model.Post != null && model.Post.PostStatus != (int)PostStatus.Publish)
+            {
+                // A draft or private post is shown only to a signed-in user, and never cached.
+                model = userService.GetCurrentUser() != null ? GetPostViewModel(postData, configService.GetCommentPageSize(), true) : new PostViewModel();
+            }
             if (model.Post == null)
             {
                 return RedirectToRoute("404");

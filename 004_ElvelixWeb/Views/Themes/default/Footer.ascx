@@ -1,5 +1,14 @@
 <%@ Control Language="C#" Inherits="Elvelix.Mvc.ViewEngineControl" %>
 <hr />
+<h3>最近文章</h3>
+<ul><%= Engine.Post.PostOfRecentListPartial(10) %></ul>
+<h3>热门文章</h3>
+<ul><%= Engine.Post.HotPostListPartial(10) %></ul>
+<h3>链接</h3>
+<% foreach (var links in Engine.Links.GetAllLinks()) { %>
+<h4><%= Html.Encode(links.LinkCatetory.TermName) %></h4>
+<ul><%= Engine.Links.LinkPartial(links) %></ul>
+<% } %>
 <h3>分类</h3>
 <ul><%= Engine.Term.PostCategoryListPartial(true) %></ul>
 <h3>标签</h3>
