@@ -2,7 +2,7 @@
 <h3 id="trackbacks">引用 (<%= Model.Trackbacks.Count %>)</h3>
 <p>引用地址: <%= Html.Encode(Engine.GetSiteUrl(false) + Url.URL_PostTrackbackUrl(Model.Post)) %></p>
 <ul><% foreach (var trackback in Model.Trackbacks) { %>
-<li class="trackback"><%= Engine.Comment.CommentAutherLinkPartial(trackback) %> (<%= Html.Encode(trackback.AuthorEmail) %>): <%= Html.Encode(trackback.CommentContent) %></li>
+<li class="trackback"><%= Engine.Comment.CommentAutherLinkPartial(trackback) %> (<%= Html.Encode(trackback.AuthorEmail) %>): <%= trackback.CommentContent %></li>
 <% } %></ul>
 <h3 id="comments">评论 (<%= Model.Post.Comments %>) <%= Engine.Post.PostRssLinkPartial(Model.Post, "RSS") %></h3>
 <ol><% foreach (var comment in Model.CommentList) { %>
