@@ -6,9 +6,13 @@ using System.Configuration;
 using System.Web.Routing;
 using System.Web.Mvc;
 using Elvelix.Interface.Model;
+using Elvelix.IOC;
+using Elvelix.Mvc;
 using ObsaLor.Mvc.BackgroundServices;
 using ObsaLor.Mvc.CacheServices;
 using Elvelix.Mvc.ModelBinders;
+using PageViewModelCache = Elvelix.Mvc.CacheServices.PageViewModelCache;
+using PostViewListModelCache = Elvelix.Mvc.CacheServices.PostViewListModelCache;
 using ObsaLor.Mvc.Routing;
 using ObsaLor.Task;
 
@@ -33,9 +37,9 @@ namespace ObsaLor.Mvc
             // bound to these model types uses the custom binders.
             RegisterModelBinders();
             // Controllers take their services in the constructor, so the container builds them.
-            ControllerBuilder.Current.SetControllerFactory(new Elvelix.Mvc.ElvelixControllerFactory());
+            ControllerBuilder.Current.SetControllerFactory(new ElvelixControllerFactory());
             ViewEngines.Engines.Clear();
-            ViewEngines.Engines.Add(new Elvelix.Mvc.ElvelixViewEngine(() => SF.SysConfigService.GetSite().Themes));
+            ViewEngines.Engines.Add(new ElvelixViewEngine(() => SF.SysConfigService.GetSite().Themes));
             RegisterTasks();
         }
 
@@ -47,33 +51,25 @@ namespace ObsaLor.Mvc
             // Jobs are stopped before the caches are disposed, so a still running job does not
             // reach a disposed cache.
             StopTasks();
-            // Before install the caches cannot be built (they read the site settings); building them
-            // only to dispose them throws, and an exception here stops the application's shutdown.
-            try
+            // Before install the caches cannot be built (they read the site settings).
+            if (!SessionFactory.CreateRepository().CheckDbConfigExist())
             {
-                DisposeCaches();
+                return;
             }
-            catch (Exception)
-            {
-            }
-        }
-
-        private void DisposeCaches()
-        {
             //菜单缓存
             CommonCache.Instance.Cache.Dispose();
             //页面缓存
-            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PageViewModelCache>().GroupByPostId.Dispose();
+            IOCContainer.Instance.Resolve<PageViewModelCache>().GroupByPostId.Dispose();
             // Both page caches are disposed because every cached page is held under its id and
             // also under its short name.
-            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PageViewModelCache>().GroupByPostShortName.Dispose();
+            IOCContainer.Instance.Resolve<PageViewModelCache>().GroupByPostShortName.Dispose();
             // 文章列表缓存
-            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PostViewListModelCache>().PostListByArchiveCache.Dispose();
-            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PostViewListModelCache>().PostListByCategoryCache.Dispose();
-            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PostViewListModelCache>().PostListByTagCache.Dispose();
+            IOCContainer.Instance.Resolve<PostViewListModelCache>().PostListByArchiveCache.Dispose();
+            IOCContainer.Instance.Resolve<PostViewListModelCache>().PostListByCategoryCache.Dispose();
+            IOCContainer.Instance.Resolve<PostViewListModelCache>().PostListByTagCache.Dispose();
             // The archive, category, tag and plain list caches are each disposed on their own;
             // disposing one leaves the others open.
-            Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PostViewListModelCache>().PostListCache.Dispose();
+            IOCContainer.Instance.Resolve<PostViewListModelCache>().PostListCache.Dispose();
         }
 
         /// <summary>
@@ -111,7 +107,7 @@ namespace ObsaLor.Mvc
         {
             // Must run first, since route, binder and job setup may resolve objects from the
             // container.
-            Elvelix.IOC.IOCContainer.Instance.RegisterAssembly();
+            IOCContainer.Instance.RegisterAssembly();
         }
 
         /// <summary>

@@ -35,6 +35,26 @@ namespace Elvelix.Tests.Web
         }
 
         [Fact]
+        public void DashboardShowsTheCountsOfTheAuthorsOwnContent()
+        {
+            using (var admin = Admin())
+                NewUser(admin, "counter", 2);
+            using (var author = site.Client())
+            using (var reader = site.Client())
+            {
+                author.SignIn("counter", "secret-counter");
+                int post = SavePost(author, "title", "Counted post", "shortname", "counted-post");
+                SavePost(author, "title", "Counted page", "shortname", "counted-page", "type", "2");
+                // A plain comment is approved, one with a link held for moderation.
+                foreach (string text in new[] { "Plain words", "See http://link.example" })
+                    reader.Post("/AddComment", "postId", post.ToString(), "commentContent", text, "commentAuthor", "Counter reader", "authorMail", "counter-reader@example.com", "authorSite", "");
+                string home = author.Get("/xp-admin").Html;
+                foreach (var count in new Dictionary<string, int> { { "PostCount", 1 }, { "PagesCount", 1 }, { "CommentCount", 2 }, { "ApprovedCount", 1 }, { "PendingCount", 1 }, { "SpamCount", 0 } })
+                    Assert.Contains("id=\"" + count.Key + "\">" + count.Value + "<", home);
+            }
+        }
+
+        [Fact]
         public void PostsAreWrittenListedFilteredPagedEditedBinnedRestoredAndDeleted()
         {
             using (var admin = Admin())
@@ -178,7 +198,7 @@ namespace Elvelix.Tests.Web
         }
 
         [Fact]
-        public void EachSettingIsSavedShownAgainAndTakesEffect()
+        public void EachSettingIsSavedAndShownAgainAndTheNameKeywordsAndBlacklistTakeEffect()
         {
             using (var admin = Admin())
             using (var reader = site.Client())
@@ -196,8 +216,10 @@ namespace Elvelix.Tests.Web
                     form[change[2]] = change[3];
                     Ok(admin, change[1], form);
                     Assert.Equal(change[3], admin.Get(page).Fields()[change[2]]);
-                    // The blog name shows in every admin title; a comment with a blacklisted word is spam.
+                    // The blog name shows in every admin title, the keywords on the blog; a comment with a
+                    // blacklisted word is spam.
                     if (change[0] == "normal") Assert.Contains("Renamed Blog", admin.Get("/xp-admin").Html);
+                    if (change[0] == "readingset") Assert.Contains("content=\"k1\"", reader.Get("/").Html);
                     if (change[0] == "comment")
                     {
                         reader.Post("/AddComment", "postId", post.ToString(), "commentContent", "buy spam now", "commentAuthor", "Bot", "authorMail", "bot@example.com", "authorSite", "");
@@ -206,7 +228,6 @@ namespace Elvelix.Tests.Web
                     form[change[2]] = old;
                     Ok(admin, change[1], form);
                 }
-                Ok(admin, "ClearCache");
             }
         }
 
@@ -222,22 +243,24 @@ namespace Elvelix.Tests.Web
                 Ok(admin, "RewritingConfig", form);
                 try
                 {
+                    // Saving the setting restarts the site, which ends the sign-in.
+                    Shown("/post/" + id + ".html", "<h2>Moving post</h2>");
+                    Assert.Equal("/xp-admin", admin.SignIn("Admin", site.AdminPassword).Path);
                     Assert.Equal("post/{postid}.html", admin.Get("/xp-admin/Config?type=rewriting").Fields()["rewriting_url"]);
                     Assert.Contains("\"url\":\"/post/" + id + ".html\"", Ok(admin, "SavePost", "id", id.ToString(), "title", "Moving post", "shortname", "moving-post",
                         "content", "", "contentabs", "", "status", "1", "enablecomment", "1", "tags", "", "cats", "", "trackbacks", "", "type", "1"));
-                    using (var reader = site.Client())
-                        Assert.Contains("Moving post", reader.Get("/post/" + id + ".html").Html);
                 }
                 finally
                 {
                     form["rewriting_url"] = old;
                     Ok(admin, "RewritingConfig", form);
+                    Shown("/post/moving-post", "<h2>Moving post</h2>");
                 }
             }
         }
 
         [Fact]
-        public void ThemesAreListedAndChangedAndTheCacheCleared()
+        public void ThemesAreListedAndChanged()
         {
             using (var admin = Admin())
             {
@@ -252,8 +275,30 @@ namespace Elvelix.Tests.Web
                     Ok(admin, "ChangeTheme", "folder", "default");
                 }
                 Assert.Contains("(default)", Regex.Match(admin.Get("/xp-admin/Themes").Html, "id=\"currentTheme\">.*").Value);
-                Ok(admin, "ClearCache");
             }
+        }
+
+        [Fact]
+        public void ClearingTheCacheShowsAPostTitleChangedInTheDatabase()
+        {
+            using (var admin = Admin())
+            using (var reader = site.Client())
+            {
+                int id = SavePost(admin, "title", "Cached title", "shortname", "cached-title");
+                Assert.Contains("Cached title", reader.Get("/").Html);
+                site.Query("UPDATE ev_Posts SET PostTitle = @p0 WHERE ID = @p1", "Fresh title", id);
+                Assert.Contains("Cached title", reader.Get("/").Html);
+                Ok(admin, "ClearCache");
+                Assert.Contains("Fresh title", reader.Get("/").Html);
+            }
+        }
+
+        /// <summary>Waits until the restarted site shows the text at the path. A request that reaches
+        /// the site while it restarts gets no answer, so each is given up after a few seconds.</summary>
+        private void Shown(string path, string text)
+        {
+            using (var reader = new SiteClient(site.BaseUrl, 5))
+                SiteFixture.Until(() => { Page page = reader.TryGet(path); return page != null && page.Html.Contains(text); });
         }
 
         private SiteClient Admin()

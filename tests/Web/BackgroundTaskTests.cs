@@ -37,12 +37,12 @@ namespace Elvelix.Tests.Web
             {
                 jobs.QueueMail("reader@example.com", "Mail job");
                 string query = "SELECT {0} FROM ev_MailOutbond WHERE MailTitle = @p0";
-                Until(() => Convert.ToInt32(site.Query(string.Format(query, "RetryCount"), "Mail job")) < 20);
+                SiteFixture.Until(() => Convert.ToInt32(site.Query(string.Format(query, "RetryCount"), "Mail job")) < 20);
                 Assert.False(Convert.ToBoolean(site.Query(string.Format(query, "IsSend"), "Mail job")));
                 using (var smtp = new SmtpServer(port))
                 {
-                    Until(() => Convert.ToBoolean(site.Query(string.Format(query, "IsSend"), "Mail job")));
-                    Until(() => smtp.Received.Contains("reader@example.com"));
+                    SiteFixture.Until(() => Convert.ToBoolean(site.Query(string.Format(query, "IsSend"), "Mail job")));
+                    SiteFixture.Until(() => smtp.Received.Contains("reader@example.com"));
                 }
             });
         }
@@ -59,12 +59,12 @@ namespace Elvelix.Tests.Web
                 site.Query(insert, "Noon Mail", "noon");
                 site.Query(insert, "Table Mail", "0:00");
                 jobs.QueueMail("table@example.com", "Job table");
-                Until(() => File.ReadAllText(jobsXml).Contains("Table Mail"));
+                SiteFixture.Until(() => File.ReadAllText(jobsXml).Contains("Table Mail"));
             });
             Assert.Contains("beginTime=\"0:00\" endTime=\"23:59\"", File.ReadAllText(jobsXml));
             // Restarted, the site schedules the jobs of Jobs.xml: here only those.
             using (var smtp = new SmtpServer(port))
-                RunJobs(null, jobs => Until(() => smtp.Received.Contains("table@example.com")));
+                RunJobs(null, jobs => SiteFixture.Until(() => smtp.Received.Contains("table@example.com")));
             using (var client = site.Client())
                 Assert.Equal(200, client.Get("/").Status);
         }
@@ -80,7 +80,7 @@ namespace Elvelix.Tests.Web
                     Assert.Contains("\"success\":true", client.Post("/xp-admin/SavePost", "title", "Title " + post[0], "shortname", post[0], "content", "Text of " + post[0],
                         "contentabs", "", "status", "1", "enablecomment", "1", "tags", "", "cats", "", "trackbacks", post[1], "type", "1").Html);
                 RunJobs("Elvelix.Mvc.BackgroundServices.TrackbackService", jobs =>
-                    Until(() => Convert.ToBoolean(site.Query("SELECT IsSend FROM ev_TrackbackOutbond WHERE TrackUrl = @p0", target))));
+                    SiteFixture.Until(() => Convert.ToBoolean(site.Query("SELECT IsSend FROM ev_TrackbackOutbond WHERE TrackUrl = @p0", target))));
                 Assert.Contains("Text of bg-pinger", client.Get("/post/bg-target").Html);
             }
         }
@@ -119,12 +119,6 @@ namespace Elvelix.Tests.Web
             }
         }
 
-        private static void Until(Func<bool> condition)
-        {
-            for (var watch = Stopwatch.StartNew(); !condition(); Thread.Sleep(200))
-                Assert.True(watch.ElapsedMilliseconds < 30000, "timed out");
-        }
-
         /// <summary>Debian's aiosmtpd on a loopback port; Received is what it printed.</summary>
         private class SmtpServer : IDisposable
         {
@@ -138,7 +132,7 @@ namespace Elvelix.Tests.Web
                 process = Process.Start(info);
                 process.OutputDataReceived += (s, e) => { lock (received) received.AppendLine(e.Data); };
                 process.BeginOutputReadLine();
-                Until(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } });
+                SiteFixture.Until(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } });
             }
 
             public string Received { get { lock (received) return received.ToString(); } }

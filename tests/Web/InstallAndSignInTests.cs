@@ -32,8 +32,8 @@ namespace Elvelix.Tests.Web
             Assert.Equal("/install-config", site.EmptyField.Path);
             Assert.Contains("请输入博客名称", site.EmptyField.Html);
             Assert.DoesNotContain("请输入数据库名", site.EmptyField.Html);
-            // The full form sent afterwards could still install, so the empty one installed nothing.
-            Assert.StartsWith("/install-complete", site.Installed.Path);
+            Assert.DoesNotContain("elvelix.db", site.AppDataAfterEmptyField);
+            Assert.DoesNotContain("DB.connection", site.AppDataAfterEmptyField);
         }
 
         [Fact]
@@ -51,19 +51,6 @@ namespace Elvelix.Tests.Web
                 Page page = client.SignIn("Admin", site.AdminPassword + "x");
                 Assert.Equal("/SignIn", page.Path);
                 Assert.Contains("用户名或密码错误", page.Html);
-            }
-        }
-
-        [Fact]
-        public void DashboardShowsTheCounts()
-        {
-            using (var client = site.Client())
-            {
-                client.SignIn("Admin", site.AdminPassword);
-                Page home = client.Get("/xp-admin");
-                Assert.Equal(200, home.Status);
-                foreach (string count in new[] { "PostCount", "PagesCount", "CategoryCount", "TagCount", "CommentCount", "ApprovedCount", "PendingCount", "SpamCount" })
-                    Assert.Matches("id=\"" + count + "\">\\d+<", home.Html);
             }
         }
 

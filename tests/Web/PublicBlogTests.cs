@@ -41,7 +41,7 @@ namespace Elvelix.Tests.Web
                 {
                     for (int i = 1; i <= 11; i++)
                         Comment(visitor, 2, "Reader " + i, "Comment number " + i);
-                    Trackback = visitor.Post("/post/pb-post-2/trackback", "url", "http://other.example/p/1", "title", "Other post", "blog_name", "Other Blog", "excerpt", "An excerpt");
+                    Trackback = visitor.Post("/post/pb-post-2/trackback", "url", "http://other.example/p/1", "title", "Other post", "blog_name", "Other Blog", "excerpt", "An excerpt & more");
                     TrackbackWithoutUrl = visitor.Post("/post/pb-post-2/trackback", "title", "No url");
                 }
             }
@@ -172,7 +172,13 @@ namespace Elvelix.Tests.Web
             Assert.Equal("0", XDocument.Parse(blog.Trackback.Html).Root.Element("error").Value);
             Assert.Equal("1", XDocument.Parse(blog.TrackbackWithoutUrl.Html).Root.Element("error").Value);
             using (var client = site.Client())
-                Assert.Contains(">Other post</a> (Other Blog): An excerpt", client.Get("/post/pb-post-2").Html);
+            {
+                Assert.Contains(">Other post</a> (Other Blog): An excerpt &amp; more", client.Get("/post/pb-post-2").Html);
+                // A page takes trackbacks by POST only; its view answers with the trackback reply.
+                Assert.Equal("0", XDocument.Parse(client.Post("/pb-about/trackback", "url", "http://other.example/p/2", "title", "Page ping").Html).Root.Element("error").Value);
+                Assert.Equal("1", XDocument.Parse(client.Get("/pb-about/trackback").Html).Root.Element("error").Value);
+                Assert.Contains(">Page ping</a>", client.Get("/pb-about").Html);
+            }
         }
 
         [Fact]
@@ -187,6 +193,7 @@ namespace Elvelix.Tests.Web
                 Assert.Contains(XDocument.Parse(client.Get("/comments/RSS").Html).Descendants("item"), i => i.Element("title").Value.StartsWith("Reader "));
                 Assert.Contains(XDocument.Parse(client.Get("/comments/ATOM").Html).Descendants(atom + "entry"), e => e.Element(atom + "title").Value.StartsWith("Reader "));
                 Assert.Equal(10, XDocument.Parse(client.Get("/post/pb-post-2/rss").Html).Descendants("item").Count());
+                Assert.Equal("About us 的评论", XDocument.Parse(client.Get("/pb-about/rss").Html).Root.Element("channel").Element("title").Value);
                 XNamespace map = "http://www.sitemaps.org/schemas/sitemap/0.9";
                 var locs = XDocument.Parse(client.Get("/sitemap.xml").Html).Descendants(map + "loc").Select(l => l.Value).ToList();
                 Assert.Contains(locs, l => l.EndsWith("/post/pb-newest"));

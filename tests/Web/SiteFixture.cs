@@ -27,6 +27,8 @@ namespace Elvelix.Tests.Web
         /// <summary>Pages the install wizard showed: "/" on the fresh site, the form sent with an empty
         /// blog name, and the page after the full form.</summary>
         public Page FreshVisit, EmptyField, Installed;
+        /// <summary>The files App_Data held after the form with the empty blog name.</summary>
+        public string[] AppDataAfterEmptyField;
         private readonly Process site;
 
         public SiteFixture()
@@ -60,6 +62,7 @@ namespace Elvelix.Tests.Web
                 var form = client.Post("/install").Fields();
                 form["dbname"] = "elvelix"; form["tbprefix"] = "ev_"; form["blogname"] = ""; form["blogemail"] = "admin@example.com";
                 EmptyField = client.Post("/install-config", form);
+                AppDataAfterEmptyField = Directory.GetFiles(Path.Combine(Root, "App_Data")).Select(Path.GetFileName).ToArray();
                 form["blogname"] = "Tom's Blog";
                 Installed = client.Post("/install-config", form);
                 AdminPassword = Regex.Match(Installed.Html, "id=\"adminPass\">([^<]+)<").Groups[1].Value;
@@ -103,6 +106,13 @@ namespace Elvelix.Tests.Web
             Process.Start(new ProcessStartInfo("ln", string.Format("-s \"{0}\" \"{1}\"", target, link)) { UseShellExecute = false }).WaitForExit();
         }
 
+        /// <summary>Waits up to 30 s for the condition.</summary>
+        internal static void Until(Func<bool> condition)
+        {
+            for (var watch = Stopwatch.StartNew(); !condition(); Thread.Sleep(200))
+                Assert.True(watch.ElapsedMilliseconds < 30000, "timed out");
+        }
+
         internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -144,9 +154,9 @@ namespace Elvelix.Tests.Web
     {
         private readonly HttpClient http;
 
-        public SiteClient(string baseUrl)
+        public SiteClient(string baseUrl, int timeoutSeconds = 120)
         {
-            http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(baseUrl), Timeout = TimeSpan.FromMinutes(2) };
+            http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(baseUrl), Timeout = TimeSpan.FromSeconds(timeoutSeconds) };
         }
 
         public Page Get(string path)

@@ -21,7 +21,7 @@ namespace Elvelix.IOC
 
         private const string Setting = "Elvelix";
         private static readonly string[] Assemblies = { "Elvelix.Repository", "Elvelix.Services", "Elvelix.Mvc" };
-        private static readonly string[] SingleInstances = { "PageViewModelCache", "UserCache", "PostViewListModelCache", "CommonCacheProcess", "CommonCache" };
+        private static readonly string[] SingleInstances = { "PageViewModelCache", "UserCache", "PostViewListModelCache", "CommonCacheProcess" };
 
         private readonly Dictionary<Type, KeyValuePair<Type, object[]>> map = new Dictionary<Type, KeyValuePair<Type, object[]>>();
         private readonly Dictionary<string, Type> keys = new Dictionary<string, Type>();
@@ -32,15 +32,27 @@ namespace Elvelix.IOC
             foreach (string name in Assemblies)
             {
                 Assembly assembly;
-                try { assembly = Assembly.Load(name); }
-                catch (FileNotFoundException) { continue; }
+                try
+                {
+                    assembly = Assembly.Load(name);
+                }
+                catch (FileNotFoundException)
+                {
+                    continue;
+                }
                 foreach (Type type in assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && t.IsPublic))
                 {
                     keys[type.Name] = type;
                     foreach (Type i in type.GetInterfaces())
+                    {
                         if (i.Name.EndsWith("Repository") || i.Name.EndsWith("Service"))
+                        {
                             lock (map)
+                            {
                                 map[i] = new KeyValuePair<Type, object[]>(type, new object[0]);
+                            }
+                        }
+                    }
                 }
             }
         }
@@ -48,7 +60,9 @@ namespace Elvelix.IOC
         public void InjectObject<TType, TImp>(params object[] args)
         {
             lock (map)
+            {
                 map[typeof(TType)] = new KeyValuePair<Type, object[]>(typeof(TImp), args);
+            }
         }
 
         public T Resolve<T>(params object[] args) where T : class
@@ -66,7 +80,9 @@ namespace Elvelix.IOC
             {
                 object instance;
                 if (!instances.TryGetValue(key, out instance))
+                {
                     instances[key] = instance = Create(keys[key], args);
+                }
                 return (T)instance;
             }
         }
@@ -77,20 +93,32 @@ namespace Elvelix.IOC
         public object Resolve(Type type, params object[] args)
         {
             if (type.Name == "SessionRepository" || type.Name == "ISessionRepository")
+            {
                 return Resolve<object>(ConfigurationManager.AppSettings[Setting], Setting);
+            }
             KeyValuePair<Type, object[]> registration;
             lock (map)
+            {
                 if (!map.TryGetValue(type, out registration))
+                {
                     registration = new KeyValuePair<Type, object[]>(type, new object[0]);
+                }
+            }
             if (args.Length == 0)
+            {
                 args = registration.Value;
+            }
             if (!SingleInstances.Contains(registration.Key.Name))
+            {
                 return Create(registration.Key, args);
+            }
             lock (instances)
             {
                 object instance;
                 if (!instances.TryGetValue(registration.Key, out instance))
+                {
                     instances[registration.Key] = instance = Create(registration.Key, args);
+                }
                 return instance;
             }
         }
@@ -102,7 +130,9 @@ namespace Elvelix.IOC
         private object Create(Type type, object[] args)
         {
             if (args.Length > 0)
+            {
                 return Activator.CreateInstance(type, args);
+            }
             ConstructorInfo ctor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).First();
             return ctor.Invoke(ctor.GetParameters().Select(p => Resolve(p.ParameterType)).ToArray());
         }

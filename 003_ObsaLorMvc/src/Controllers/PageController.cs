@@ -4,6 +4,8 @@ using Elvelix.Interface.Model;
 using Elvelix.Mvc.Controllers;
 using ObsaLor.Mvc.Extensions;
 using Elvelix.Interface.Services;
+using Elvelix.IOC;
+using Elvelix.Mvc.CacheServices;
 using Elvelix.Mvc.ViewModels;
 using ObsaLor.Mvc.Routing;
 using ObsaLor.Task;
@@ -23,22 +25,22 @@ namespace ObsaLor.Mvc.Controllers {
                 post.AddItem(true, "IsPing");
                 post.AddItem(1, "ErrorCode");
                 post.AddItem("only post to me!", "ErrorMessage");
-                return View("Trackback", post);
+                return View(post);
             }
             else {
-                var post = GetPageViewModel(pageData, configService.GetCommentPageSize());
+                var post = GetPageViewModel(pageData, SF.SysConfigService.GetCommentPageSize());
                 // An unknown page name goes to the route registered under the name "404".
                 if(post.Post == null) {
                     return RedirectToRoute("404");
                 }
-                // The cached model is copied, so the FeedType and visitor of this request stay
-                // with it.
-                post = (PageViewModel)post.Copy();
+                // FeedType is removed first so no stale value remains when neither Rss nor Atom
+                // was requested.
+                post.RemoveItem("FeedType");
                 if(pageData.Rss || pageData.Atom) {
                     post.AddItem(pageData.Rss ? "rss" : "atom", "FeedType");
                 }
                 post.ViewTitle = post.Post.PostTitle;
-                return View(post.GetItem<string>("FeedType") == null ? "Item" : "CommentFeed", post);
+                return View(post);
             }
         }
 
@@ -48,12 +50,12 @@ namespace ObsaLor.Mvc.Controllers {
         /// </summary>
         [AcceptVerbs(HttpVerbs.Post)]
         public ActionResult Item(PageData pageData, FormCollection form) {
-            var post = postService.Get(pageData.PageName);
-            var model = GetTrackbackModel(post, post == null ? null : commentService.GetTrackbacks(post.ID), form);
+            var post = SF.PostService.Get(pageData.PageName);
+            var model = GetTrackbackModel(post, post == null ? null : SF.CommentService.GetTrackbacks(post.ID), form);
             if (model.GetItem<int>("ErrorCode") == 0) {
-                Elvelix.IOC.IOCContainer.Instance.Resolve<Elvelix.Mvc.CacheServices.PageViewModelCache>().Remove(post.ID);
+                IOCContainer.Instance.Resolve<PageViewModelCache>().Remove(post.ID);
             }
-            return View("Trackback", model);
+            return View(model);
         }
     }
 }

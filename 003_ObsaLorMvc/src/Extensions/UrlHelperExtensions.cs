@@ -4,6 +4,7 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using Elvelix.Interface.Model;
 using System.Web;
+using ObsaLor.Mvc;
  
 namespace Elvelix.Mvc.Extensions
 {

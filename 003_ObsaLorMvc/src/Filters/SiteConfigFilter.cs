@@ -1,5 +1,6 @@
 using System.Web.Mvc;
 using Elvelix.Interface.Model;
+using Elvelix.Mvc;
 using Elvelix.Mvc.Extensions;
 using Elvelix.Mvc.ViewModels;
 
@@ -17,7 +18,7 @@ namespace ObsaLor.Mvc.Filters {
             var model = filterContext.Controller.ViewData.Model as ViewModel;
             // Before install there is no database to read the site from. Only views need Site and
             // User; on a redirect (sign-out) the remember-me cookie of the request would sign in again.
-            if (model != null && filterContext.Result is ViewResultBase && Elvelix.Mvc.SessionFactory.CreateRepository().CheckDbConfigExist()) {
+            if (model != null && filterContext.Result is ViewResultBase && SessionFactory.CreateRepository().CheckDbConfigExist()) {
                 model.Site = SF.SysConfigService.GetSite();
                 IUserBase user = null;
                 if (SF.UserService.IsSingIn()) {

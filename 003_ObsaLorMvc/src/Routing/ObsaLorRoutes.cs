@@ -199,9 +199,7 @@ namespace ObsaLor.Mvc.Routing {
                     site.PageAsIndex,site.PageNameForIndex);
             }
 
-            // Read from the file on each call: the web configuration keeps the section it read first, and the
-            // rewriting setting registers the routes again after writing PostRouting.xml.
-            var mvcXmlSection = (MvcRouteConfigurationSection)ConfigurationManager.OpenMappedExeConfiguration( new ExeConfigurationFileMap { ExeConfigFilename = HttpContext.Current.Server.MapPath( "~/Web.config" ) }, ConfigurationUserLevel.None ).GetSection( "RouteConfiguration" );
+            var mvcXmlSection = (MvcRouteConfigurationSection)ConfigurationManager.GetSection( "RouteConfiguration" );
             if ( mvcXmlSection != null ) {
                 routes.MapRouteFromXml( mvcXmlSection, pagePrefix );
             }

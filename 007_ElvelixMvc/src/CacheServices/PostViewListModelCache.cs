@@ -18,20 +18,19 @@ namespace Elvelix.Mvc.CacheServices
             private set;
         }
 
-        // The tag, category and archive lists are keyed by "route value/page number".
-        public ExpiredDataCache<string, ModelList<PostViewListModel>> PostListByTagCache
+        public ExpiredDataCache<int, ModelList<PostViewListModel>> PostListByTagCache
         {
             get;
             private set;
         }
 
-        public ExpiredDataCache<string, ModelList<PostViewListModel>> PostListByCategoryCache
+        public ExpiredDataCache<int, ModelList<PostViewListModel>> PostListByCategoryCache
         {
             get;
             private set;
         }
 
-        public ExpiredDataCache<string, ModelList<PostViewListModel>> PostListByArchiveCache
+        public ExpiredDataCache<System.DateTime, ModelList<PostViewListModel>> PostListByArchiveCache
         {
             get;
             private set;
@@ -44,9 +43,9 @@ namespace Elvelix.Mvc.CacheServices
             var expire = new System.TimeSpan(0, configService.GetSite().CacheExpire, 0);
             //文章缓存过期时间仅为站点基本缓存时间
             PostListCache = new ExpiredDataCache<int, ModelList<PostViewListModel>>(expire);
-            PostListByTagCache = new ExpiredDataCache<string, ModelList<PostViewListModel>>(expire);
-            PostListByCategoryCache = new ExpiredDataCache<string, ModelList<PostViewListModel>>(expire);
-            PostListByArchiveCache = new ExpiredDataCache<string, ModelList<PostViewListModel>>(expire);
+            PostListByTagCache = new ExpiredDataCache<int, ModelList<PostViewListModel>>(expire);
+            PostListByCategoryCache = new ExpiredDataCache<int, ModelList<PostViewListModel>>(expire);
+            PostListByArchiveCache = new ExpiredDataCache<System.DateTime, ModelList<PostViewListModel>>(expire);
         }
 
         /// <summary>
@@ -60,9 +59,9 @@ namespace Elvelix.Mvc.CacheServices
             PostListByCategoryCache.Clear();
             PostListByArchiveCache.Clear();
             PostListCache = new ExpiredDataCache<int, ModelList<PostViewListModel>>(expire);
-            PostListByTagCache = new ExpiredDataCache<string, ModelList<PostViewListModel>>(expire);
-            PostListByCategoryCache = new ExpiredDataCache<string, ModelList<PostViewListModel>>(expire);
-            PostListByArchiveCache = new ExpiredDataCache<string, ModelList<PostViewListModel>>(expire);
+            PostListByTagCache = new ExpiredDataCache<int, ModelList<PostViewListModel>>(expire);
+            PostListByCategoryCache = new ExpiredDataCache<int, ModelList<PostViewListModel>>(expire);
+            PostListByArchiveCache = new ExpiredDataCache<System.DateTime, ModelList<PostViewListModel>>(expire);
         }
     }
 }

@@ -2329,9 +2329,9 @@ namespace Elvelix.Mvc.Controllers
 
                 RoutingConfiguartionBuilder.CreateRouteConfig(rewriting_url, bool.Parse(page_as_index), page_name_for_index);
 
-                // The routes were read from PostRouting.xml at start, and its change restarts nothing here: read them again.
-                using (System.Web.Routing.RouteTable.Routes.GetWriteLock())
-                    ObsaLor.Mvc.ObsaLorApplication.RegisterRoutes(System.Web.Routing.RouteTable.Routes);
+                // The routes are read from PostRouting.xml at start, and Mono does not restart on changes
+                // under App_Data by itself: restart the application, as the job monitor does.
+                HttpRuntime.UnloadAppDomain();
 
                 return new JsonResultViewModel { success = true };
 

@@ -1,5 +1,6 @@
 using System;
 using System.Web.Mvc;
+using Elvelix.Cache;
 using Elvelix.Interface.Model;
 using Elvelix.Interface.Services;
 using Elvelix.IOC;
@@ -11,8 +12,7 @@ namespace Elvelix.Mvc.Controllers
     /// <summary>
     /// The blog's posts: the lists (front page, category, tag, month, search), the post feeds, a
     /// single post with its comments, trackbacks received by POST, and the info and 404 pages.
-    /// Cached models are copied before they are handed to a request, because the filters write the
-    /// visitor into the model.
+    /// The category, tag and month lists cache only their first page, keyed by the term or month.
     /// </summary>
     public class PostController : DsController
     {
@@ -49,7 +49,7 @@ namespace Elvelix.Mvc.Controllers
                     () => postService.GetCount(PostType.Post, PostStatus.Publish));
                 ListCache.PostListCache.Set(page, model);
             }
-            return View("List", model.Copy());
+            return View("List", model);
         }
 
         /// <summary>
@@ -82,17 +82,21 @@ namespace Elvelix.Mvc.Controllers
         {
             DateTime start = new DateTime(archiveData.Year, archiveData.Month > 0 ? archiveData.Month : 1, 1);
             DateTime end = archiveData.Month > 0 ? start.AddMonths(1) : start.AddYears(1);
-            string key = archiveData.ToString() + "/" + archiveData.Page;
-            var model = ListCache.PostListByArchiveCache.Get(key);
+            // A year's list would share its key with January's, so only a month's first page is cached.
+            bool cached = archiveData.Month > 0 && archiveData.Page <= 1;
+            var model = cached ? ListCache.PostListByArchiveCache.Get(start) : null;
             if (model == null)
             {
                 model = GetPostModelList(archiveData.Page, () => configService.GetPostPageSize(),
                     () => postService.GetListByPostTime(PostType.Post, start, end, archiveData.Page),
                     () => postService.GetCountByPostTime(PostType.Post, start, end));
                 model.ViewTitle = start.ToString(archiveData.Month > 0 ? "yyyy-MM" : "yyyy");
-                ListCache.PostListByArchiveCache.Set(key, model);
+                if (cached)
+                {
+                    ListCache.PostListByArchiveCache.Set(start, model);
+                }
             }
-            return View("List", model.Copy());
+            return View("List", model);
         }
 
         /// <summary>
@@ -111,8 +115,8 @@ namespace Elvelix.Mvc.Controllers
                 return RedirectToRoute("404");
             }
             postService.UpdateHits(model.Post);
-            model = (PostViewModel)model.Copy();
             model.ViewTitle = model.Post.PostTitle;
+            model.RemoveItem("FeedType");
             if (RouteData.Values["rss"] as string == "rss")
             {
                 model.AddItem("rss", "FeedType");
@@ -153,21 +157,23 @@ namespace Elvelix.Mvc.Controllers
         /// <summary>
         /// An unknown category or tag leads to the 404 page.
         /// </summary>
-        private ActionResult ListByClassify(string name, int page, Elvelix.Cache.ExpiredDataCache<string, ModelList<PostViewListModel>> cache)
+        private ActionResult ListByClassify(string name, int page, ExpiredDataCache<int, ModelList<PostViewListModel>> cache)
         {
-            string key = name + "/" + page;
-            var model = cache.Get(key);
+            ITerms term = termService.GetTermsByName(name);
+            if (term == null || termService.GetClassifyByTermId(term.ID) == null)
+            {
+                return RedirectToRoute("404");
+            }
+            var model = page <= 1 ? cache.Get(term.ID) : null;
             if (model == null)
             {
-                ITerms term = termService.GetTermsByName(name);
-                if (term == null || termService.GetClassifyByTermId(term.ID) == null)
-                {
-                    return RedirectToRoute("404");
-                }
                 model = GetPostModelListByClassify(name, page);
-                cache.Set(key, model);
+                if (page <= 1)
+                {
+                    cache.Set(term.ID, model);
+                }
             }
-            return View("List", model.Copy());
+            return View("List", model);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Elvelix.Mvc.ViewModels
     /// </summary>
     public class ViewModel
     {
-        private Dictionary<string, object> objectItems = new Dictionary<string, object>();
+        private readonly Dictionary<string, object> objectItems = new Dictionary<string, object>();
         
         public Site Site { get; set; }
         public UserViewModel User { get; set; }
@@ -33,17 +33,6 @@ namespace Elvelix.Mvc.ViewModels
         public void RemoveItem(string key)
         {
             objectItems.Remove(key);
-        }
-
-        /// <summary>
-        /// A copy with its own items, so a cached model handed to one request does not carry the
-        /// Site, User or items set for another.
-        /// </summary>
-        public ViewModel Copy()
-        {
-            ViewModel copy = (ViewModel)MemberwiseClone();
-            copy.objectItems = new Dictionary<string, object>(objectItems);
-            return copy;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Elvelix.Interface.Model;
+using ObsaLor.Mvc;
 
 namespace Elvelix.Mvc.ViewModels.Admin
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elvelix.Interface.Model;
+using ObsaLor.Mvc;
 
 namespace Elvelix.Mvc.ViewModels.Admin {
     /// <summary>
