@@ -132,18 +132,19 @@ namespace Elvelix.Tests.Web
         public void LinksAreListedByCategoryAddedEditedAndDeleted()
         {
             using (var admin = Admin())
+            using (var reader = site.Client())
             {
                 string cat = Id(Ok(admin, "QuickAddTerm", "term_name", "Friends")).ToString();
                 var link = new Dictionary<string, string> { { "type", "new" }, { "link_name", "Neighbour" }, { "link_url", "http://127.0.0.1/n" }, { "link_description", "" },
                     { "link_target", "_blank" }, { "link_image", "" }, { "link_rss", "" }, { "link_level", "1" }, { "is_private", "False" }, { "link_cats", cat } };
                 link["id"] = Id(Ok(admin, "SaveLink", link)).ToString();
                 Assert.Contains("Neighbour", admin.Get("/xp-admin/Links?cat=" + cat).Html);
-                Assert.Contains(">Neighbour</a>", site.Client().Get("/").Html);
+                Assert.Contains(">Neighbour</a>", reader.Get("/").Html);
                 link["type"] = "edit";
                 link["link_name"] = "Good neighbour";
                 Ok(admin, "SaveLink", link);
                 // The footer of the public blog shows the link as edited.
-                Assert.Contains(">Good neighbour</a>", site.Client().Get("/").Html);
+                Assert.Contains(">Good neighbour</a>", reader.Get("/").Html);
                 Assert.Contains("value=\"Good neighbour\"", admin.Get("/xp-admin/LinkDeal?type=edit&id=" + link["id"]).Html);
                 Ok(admin, "DeleteLink", "id", link["id"]);
                 Assert.DoesNotContain("neighbour", admin.Get("/xp-admin/Links").Html);

@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using Elvelix.Interface.Model;
 using Elvelix.Interface.Services;
 using Elvelix.IOC;
