@@ -41,7 +41,7 @@ namespace Elvelix.Tests.Web
                 {
                     for (int i = 1; i <= 11; i++)
                         Comment(visitor, 2, "Reader " + i, "Comment number " + i);
-                    Trackback = visitor.Post("/post/pb-post-2/trackback", "url", "http://other.example/p/1", "title", "Other post", "blog_name", "Other Blog", "excerpt", "An excerpt & more");
+                    Trackback = visitor.Post("/post/pb-post-2/trackback", "url", "http://other.example/p/1", "title", "Other post", "blog_name", "Other Blog", "excerpt", "I wrote <em>about</em> it & more");
                     TrackbackWithoutUrl = visitor.Post("/post/pb-post-2/trackback", "title", "No url");
                 }
             }
@@ -173,9 +173,9 @@ namespace Elvelix.Tests.Web
             Assert.Equal("1", XDocument.Parse(blog.TrackbackWithoutUrl.Html).Root.Element("error").Value);
             using (var client = site.Client())
             {
-                Assert.Contains(">Other post</a> (Other Blog): An excerpt &amp; more", client.Get("/post/pb-post-2").Html);
+                Assert.Contains(">Other post</a> (Other Blog): I wrote &lt;em&gt;about&lt;/em&gt; it &amp; more", client.Get("/post/pb-post-2").Html);
                 // A page takes trackbacks by POST only; its view answers with the trackback reply.
-                Assert.Equal("0", XDocument.Parse(client.Post("/pb-about/trackback", "url", "http://other.example/p/2", "title", "Page ping").Html).Root.Element("error").Value);
+                Assert.Equal("0", XDocument.Parse(client.Post("/pb-about/trackback", "url", "http://other.example/p/2", "title", "Page ping", "excerpt", "Read more [&#8230;]").Html).Root.Element("error").Value);
                 Assert.Equal("1", XDocument.Parse(client.Get("/pb-about/trackback").Html).Root.Element("error").Value);
                 Assert.Contains(">Page ping</a>", client.Get("/pb-about").Html);
             }

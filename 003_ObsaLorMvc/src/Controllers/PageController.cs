@@ -49,6 +49,7 @@ namespace ObsaLor.Mvc.Controllers {
         /// build the reply; an unknown page gets error code 1.
         /// </summary>
         [AcceptVerbs(HttpVerbs.Post)]
+        [ValidateInput(false)]
         public ActionResult Item(PageData pageData, FormCollection form) {
             var post = SF.PostService.Get(pageData.PageName);
             var model = GetTrackbackModel(post, post == null ? null : SF.CommentService.GetTrackbacks(post.ID), form);

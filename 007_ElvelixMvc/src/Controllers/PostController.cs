@@ -129,6 +129,7 @@ namespace Elvelix.Mvc.Controllers
         /// A POST to a post (or its trackback URL) is a trackback; the reply is the trackback XML.
         /// </summary>
         [AcceptVerbs(HttpVerbs.Post)]
+        [ValidateInput(false)]
         public ActionResult Item(PostData postData, FormCollection form)
         {
             IPosts post = postData.PostID > 0 ? postService.Get(postData.PostID) : postService.Get(postData.ShortName);
