@@ -2330,8 +2330,9 @@ namespace Elvelix.Mvc.Controllers
                 RoutingConfiguartionBuilder.CreateRouteConfig(rewriting_url, bool.Parse(page_as_index), page_name_for_index);
 
                 // The routes are read from PostRouting.xml at start, and Mono does not restart on changes
-                // under App_Data by itself: restart the application, as the job monitor does.
-                HttpRuntime.UnloadAppDomain();
+                // under App_Data by itself: restart the application, as the job monitor does, a second
+                // later, so that this reply has gone out before the application domain is unloaded.
+                System.Threading.Tasks.Task.Delay(1000).ContinueWith(t => HttpRuntime.UnloadAppDomain());
 
                 return new JsonResultViewModel { success = true };
 
