@@ -41,12 +41,12 @@ CREATE VIEW `{0}View_TermClassifyWithRelationship` AS SELECT r.ObjectID, c.ID, c
   FROM `{0}Term_Relationship` r JOIN `{0}Term_Classify` c ON c.ID = r.Term_Classify_ID JOIN `{0}Terms` t ON t.ID = c.TermID;
 INSERT INTO `{0}Users` (UserName, Password, Nickname, DisplayName, Email, HostUrl, RegisterTime, RegisterTimeGMT,
   AuditStatus, ModifiedTime, ModifiedTimeGMT, UserRule, LastLogin, HashedEmail)
-  VALUES ('{7}', '{1}', '{7}', '{7}', '{2}', '{4}', NOW(), UTC_TIMESTAMP(),
-  1, NOW(), UTC_TIMESTAMP(), 1, UTC_TIMESTAMP(), '{8}');
+  VALUES (@p7, @p1, @p7, @p7, @p2, @p4, NOW(), UTC_TIMESTAMP(),
+  1, NOW(), UTC_TIMESTAMP(), 1, UTC_TIMESTAMP(), @p8);
 INSERT INTO `{0}SysConfig` (BlogID, ConfigKey, ConfigValue, ModifiedTime, ModifiedTimeGMT)
   SELECT 0, k, v, NOW(), UTC_TIMESTAMP() FROM (
-  SELECT 'BlogName' AS k, '{5}' AS v UNION ALL SELECT 'BlogDesc', '' UNION ALL SELECT 'SiteUrl', '{3}'
-  UNION ALL SELECT 'AdminEmail', '{6}' UNION ALL SELECT 'DateFormat', 'yyyy-MM-dd' UNION ALL SELECT 'TimeFormat', 'HH:mm'
+  SELECT 'BlogName' AS k, @p5 AS v UNION ALL SELECT 'BlogDesc', '' UNION ALL SELECT 'SiteUrl', @p3
+  UNION ALL SELECT 'AdminEmail', @p6 UNION ALL SELECT 'DateFormat', 'yyyy-MM-dd' UNION ALL SELECT 'TimeFormat', 'HH:mm'
   UNION ALL SELECT 'TimeZone', '8' UNION ALL SELECT 'ShowPosts', '10' UNION ALL SELECT 'RssShowPosts', '10'
   UNION ALL SELECT 'RssShowContent', 'True' UNION ALL SELECT 'TitleSpliter', '-' UNION ALL SELECT 'MetaDescription', ''
   UNION ALL SELECT 'MetaKeywords', '' UNION ALL SELECT 'AutoLinkKeywords', 'False' UNION ALL SELECT 'LinkKeywordsFirstOnly', 'True'

@@ -41,12 +41,12 @@ EXEC('CREATE VIEW [{0}View_TermClassifyWithRelationship] AS SELECT r.ObjectID, c
   FROM [{0}Term_Relationship] r JOIN [{0}Term_Classify] c ON c.ID = r.Term_Classify_ID JOIN [{0}Terms] t ON t.ID = c.TermID');
 INSERT INTO [{0}Users] (UserName, Password, Nickname, DisplayName, Email, HostUrl, RegisterTime, RegisterTimeGMT,
   AuditStatus, ModifiedTime, ModifiedTimeGMT, UserRule, LastLogin, HashedEmail)
-  VALUES (N'{7}', N'{1}', N'{7}', N'{7}', N'{2}', N'{4}', GETDATE(), GETUTCDATE(),
-  1, GETDATE(), GETUTCDATE(), 1, GETUTCDATE(), N'{8}');
+  VALUES (@p7, @p1, @p7, @p7, @p2, @p4, GETDATE(), GETUTCDATE(),
+  1, GETDATE(), GETUTCDATE(), 1, GETUTCDATE(), @p8);
 INSERT INTO [{0}SysConfig] (BlogID, ConfigKey, ConfigValue, ModifiedTime, ModifiedTimeGMT)
   SELECT 0, k, v, GETDATE(), GETUTCDATE() FROM (
-  SELECT 'BlogName' AS k, N'{5}' AS v UNION ALL SELECT 'BlogDesc', '' UNION ALL SELECT 'SiteUrl', N'{3}'
-  UNION ALL SELECT 'AdminEmail', N'{6}' UNION ALL SELECT 'DateFormat', 'yyyy-MM-dd' UNION ALL SELECT 'TimeFormat', 'HH:mm'
+  SELECT 'BlogName' AS k, @p5 AS v UNION ALL SELECT 'BlogDesc', '' UNION ALL SELECT 'SiteUrl', @p3
+  UNION ALL SELECT 'AdminEmail', @p6 UNION ALL SELECT 'DateFormat', 'yyyy-MM-dd' UNION ALL SELECT 'TimeFormat', 'HH:mm'
   UNION ALL SELECT 'TimeZone', '8' UNION ALL SELECT 'ShowPosts', '10' UNION ALL SELECT 'RssShowPosts', '10'
   UNION ALL SELECT 'RssShowContent', 'True' UNION ALL SELECT 'TitleSpliter', '-' UNION ALL SELECT 'MetaDescription', ''
   UNION ALL SELECT 'MetaKeywords', '' UNION ALL SELECT 'AutoLinkKeywords', 'False' UNION ALL SELECT 'LinkKeywordsFirstOnly', 'True'

@@ -453,9 +453,11 @@ namespace Elvelix.Repository
 		/// <returns></returns>
 		public IList<DateTime> GetListGroupByDate()
 		{
-			// Every row is loaded here, with no type, status or IsDeleted filter, so drafts, pages
-			// and deleted posts all add months to the result.
+			// Only published posts that are not deleted add months, newest first, as the archive
+			// lists them.
 			var query = repository.GetSession().From<Posts>()
+				.Where(Posts._.PostStatus == PostStatus.Publish && Posts._.PostType == PostType.Post && Posts._.IsDeleted == false)
+				.OrderBy(Posts._.PostTimeGMT.Desc)
 				.ToList();
 			var list = new List<DateTime>();
 
@@ -465,8 +467,7 @@ namespace Elvelix.Repository
 				// 2013-05-02 09:00 both become 2013-05-01 and count as one month.
 				var date = new DateTime(post.PostTimeGMT.Year, post.PostTimeGMT.Month, 1);
 				// List.Contains is a linear scan, so months are de-duplicated in the order rows
-				// arrive. There is no OrderBy on the query, so the order of the returned months is
-				// not guaranteed to be by date. An empty table gives an empty list.
+				// arrive, newest first. An empty table gives an empty list.
 				if (!list.Contains(date))
 				{
 					list.Add(date);

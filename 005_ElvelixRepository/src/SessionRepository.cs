@@ -54,8 +54,10 @@ namespace Elvelix.Repository
                 DbSession session = GetSession(connectionString);
 
                 //检测链接.
-                DbConnection conn = session.CreateConnection();
-                conn.Open();
+                using (DbConnection conn = session.CreateConnection())
+                {
+                    conn.Open();
+                }
 
                 return true;
             }
@@ -96,12 +98,15 @@ namespace Elvelix.Repository
         {
             string dbScript = File.ReadAllText(dbScriptPath);
 
-            // A quote in a value is doubled, so it stays inside the script's quoted literals.
-            email = email.Replace("'", "''");
-            host = host.Replace("'", "''");
-            blogname = blogname.Replace("'", "''");
+            // The table prefix is part of the tables' quoted names, so it may hold only letters,
+            // digits, "_" and "-"; the other values go to the script as the parameters @p1 to @p8.
+            if (!System.Text.RegularExpressions.Regex.IsMatch(tbprefix, @"^[\w-]+\z"))
+            {
+                return false;
+            }
+            object[] values = { tbprefix, adminPass, email, host, host, blogname, email, "Admin", hashedemail };
 
-            string sql = string.Format(dbScript, tbprefix,adminPass,email,host,host,blogname,email,"Admin", hashedemail);
+            string sql = string.Format(dbScript, tbprefix);
 
             DbSession session = GetSession(connectionString);
             DbConnection conn = session.CreateConnection();
@@ -113,6 +118,13 @@ namespace Elvelix.Repository
                 DbCommand cmd = conn.CreateCommand();
                 cmd.CommandText = sql;
                 cmd.CommandType = CommandType.Text;
+                for (int i = 1; i < values.Length; i++)
+                {
+                    DbParameter parameter = cmd.CreateParameter();
+                    parameter.ParameterName = "@p" + i;
+                    parameter.Value = values[i];
+                    cmd.Parameters.Add(parameter);
+                }
                 cmd.ExecuteNonQuery();
 
                 return true;

@@ -71,7 +71,7 @@ namespace Elvelix.Tests.Repository
                 foreach (int retries in new[] { 1, 2 })
                     trackbacks.Save(new TrackbackOutbondModel { TrackUrl = "http://127.0.0.1/tb", PostId = 1, RetryCount = retries }, false);
                 Assert.Equal(2, trackbacks.GetUnSendList().Count);
-                Assert.Equal("Test blog", new SysConfigReposiory(session).GetSite().BlogName);
+                Assert.Equal(RepoSetup.BlogName, new SysConfigReposiory(session).GetSite().BlogName);
             }
             finally
             {

@@ -15,6 +15,7 @@ namespace Elvelix.Tests.Repository
     internal static class RepoSetup
     {
         public const string Prefix = "elx_";
+        public const string BlogName = @"Tom's C:\blog";
 
         public static bool Install(SessionRepository session, string connectionString)
         {
@@ -22,7 +23,7 @@ namespace Elvelix.Tests.Repository
             Directory.CreateDirectory(Path.Combine(bin, "App_Data"));
             File.WriteAllText(Path.Combine(bin, "App_Data", "EntityConfig.xml"), "<EntityConfig prefix=\"" + Prefix + "\" />");
             string script = Path.GetFullPath(Path.Combine(bin, "../../../../004_ElvelixWeb") + session.GetDbScriptPath());
-            return session.SetupDb(Prefix, "admin@example.com", "Test blog", "http://127.0.0.1", connectionString, script, "encoded", "hash");
+            return session.SetupDb(Prefix, "admin@example.com", BlogName, "http://127.0.0.1", connectionString, script, "encoded", "hash");
         }
     }
 
@@ -93,12 +94,13 @@ namespace Elvelix.Tests.Repository
             Assert.Equal(3, posts.GetCount(PostType.Post, PostStatus.Publish));
             Assert.Equal(4, posts.GetCount(PostType.Post));
 
-            // The search has no status filter; the archive takes published posts with both bounds inclusive.
+            // The search has no status filter; the archive takes published posts with both bounds inclusive,
+            // and its months are those of published posts, newest first.
             Assert.Equal(new[] { d }, Ids(posts.GetListBySearch(PostType.Post, "d", 1, 10)));
             Assert.Equal(4, posts.GetCountBySearch(PostType.Post, "Title"));
             Assert.Equal(new[] { c, b }, Ids(posts.GetListByPostTime(PostType.Post, new DateTime(2013, 5, 2), new DateTime(2013, 5, 17), 10, 1)));
             Assert.Equal(2, posts.GetCountByPostTime(PostType.Post, new DateTime(2013, 5, 2), new DateTime(2013, 5, 17)));
-            Assert.Equal(new[] { new DateTime(2013, 4, 1), new DateTime(2013, 5, 1), new DateTime(2013, 6, 1) }, posts.GetListGroupByDate().OrderBy(m => m));
+            Assert.Equal(new[] { new DateTime(2013, 5, 1), new DateTime(2013, 4, 1) }, posts.GetListGroupByDate());
 
             // Neighbours skip drafts and pages.
             Assert.Equal(b, posts.GetPrevPost(c).ID);
@@ -257,7 +259,7 @@ namespace Elvelix.Tests.Repository
 
             var config = new SysConfigReposiory(session);
             Site site = config.GetSite();
-            Assert.Equal("Test blog", site.BlogName);
+            Assert.Equal(RepoSetup.BlogName, site.BlogName);
             Assert.Equal(10, site.ShowPosts);
             Assert.True(site.RssShowContent);
             config.UpdateConfig(0, "ShowPosts", "5");
