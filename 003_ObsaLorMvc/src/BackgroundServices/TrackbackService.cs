@@ -25,7 +25,8 @@ namespace ObsaLor.Mvc.BackgroundServices {
         //post trackback
         private void Send(ITrackbackOutbond trackback) {
             if(!string.IsNullOrEmpty(trackback.TrackUrl)) {
-                if(!trackback.TrackUrl.StartsWith("http://",System.StringComparison.InvariantCultureIgnoreCase)) {
+                if(!trackback.TrackUrl.StartsWith("http://",System.StringComparison.InvariantCultureIgnoreCase) &&
+                    !trackback.TrackUrl.StartsWith("https://",System.StringComparison.InvariantCultureIgnoreCase)) {
                     trackback.TrackUrl = "http://" + trackback.TrackUrl;
                 }
                 // Form body with the fields title, url, blog_name and excerpt, each URL-encoded.
@@ -60,9 +61,9 @@ namespace ObsaLor.Mvc.BackgroundServices {
                 // text.
                 request.ContentLength = bs.Length;
                 request.KeepAlive = false;
-                Stream reqstream = request.GetRequestStream();
-                reqstream.Write(bs, 0, bs.Length);
-                reqstream.Close();
+                using(Stream reqstream = request.GetRequestStream()) {
+                    reqstream.Write(bs, 0, bs.Length);
+                }
 
                 response = (HttpWebResponse)request.GetResponse();
                 // The reply is decoded with the system default code page, not with any charset the

@@ -115,18 +115,17 @@ namespace ObsaLor.Mvc.Extensions
         /// </summary>
         public static string GetFormateDateForRss(this DsEngine data, DateTime gmtDate)
         {
-            // "R" is the RFC 1123 pattern, which always prints "GMT" even though the offset has
-            // been applied.
-            return gmtDate.AddHours(GetSite(data).TimeZone).ToString("R");
+            // "R" is the RFC 1123 pattern, which always prints "GMT", so the GMT value is printed
+            // as it is.
+            return gmtDate.ToString("R");
         }
         /// <summary>
         /// 获得用户转换时区后的格式化的XML输出日期格式，XML使用
         /// </summary>
         public static string GetFormateDateForUseXml(this DsEngine data, DateTime gmtDate)
         {
-            // RoundtripKind writes the offset only when the DateTime kind carries one, so the
-            // shifted time keeps the kind of the input.
-            return XmlConvert.ToString(gmtDate.AddHours(GetSite(data).TimeZone), XmlDateTimeSerializationMode.RoundtripKind);
+            // The GMT value is printed as UTC with the "Z" suffix, whatever its Kind.
+            return XmlConvert.ToString(DateTime.SpecifyKind(gmtDate, DateTimeKind.Utc), XmlDateTimeSerializationMode.Utc);
         }
         /// <summary>
         /// 获得指定长度后带省略符号的文本
@@ -485,9 +484,8 @@ namespace ObsaLor.Mvc.Extensions
         /// </summary>
         public static string GetAdminTitle(this DsEngine data, string title)
         {
-            // The string is already concatenated, so any braces in the title or blog name make
-            // string.Format throw.
-            return string.Format(title + " &lsaquo; " + data.GetSite().BlogName + " —— Elvelix 免费开源博客", new object[0]);
+            // The title and blog name are format arguments, so braces in them are kept as they are.
+            return string.Format("{0} &lsaquo; {1} —— Elvelix 免费开源博客", title, data.GetSite().BlogName);
         }
 
         /// <summary>

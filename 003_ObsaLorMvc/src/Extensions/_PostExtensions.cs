@@ -122,9 +122,9 @@ namespace ObsaLor.Mvc.Extensions
             var url = new UrlHelper(data.Html.ViewContext.RequestContext);
 
             TagBuilder link = new TagBuilder("a");
-            // An empty or null title falls back to the post title. Neither value is HTML-encoded
-            // here.
-            link.InnerHtml = string.IsNullOrEmpty(linkTitle) ? post.PostTitle : linkTitle;
+            // An empty or null title falls back to the post title, which is HTML-encoded as the
+            // page links encode it; a given title is set as it is.
+            link.InnerHtml = string.IsNullOrEmpty(linkTitle) ? data.Html.Encode(post.PostTitle) : linkTitle;
 
 
             // Caller attributes are merged first. MergeAttribute keeps an existing key, so an
