@@ -193,6 +193,12 @@ namespace Elvelix.Tests.Web
                 Assert.Contains("没有权限", author.Get("/xp-admin/Users").Html);
                 Assert.Contains("没有权限", author.Post("/xp-admin/DeleteTerm", "id", "1").Html);
                 Assert.Contains("没有足够的权限", author.Post("/xp-admin/SaveUser", "type", "new", "user_name", "x", "rule", "1", "status", "1").Html);
+                // Nor may it delete the admin's post or moderate the comments on it.
+                int post = SavePost(admin, "title", "Not the writer's", "shortname", "not-writers");
+                using (var reader = site.Client())
+                    reader.Post("/AddComment", "postId", post.ToString(), "commentContent", "Hello", "commentAuthor", "Reader", "authorMail", "reader@example.com", "authorSite", "");
+                Assert.Contains("没有足够的权限", author.Post("/xp-admin/DeletePost", "id", post.ToString()).Html);
+                Assert.Contains("没有足够的权限", author.Post("/xp-admin/AuditComment", "id", site.Query("SELECT MAX(ID) FROM ev_Comments WHERE PostID = @p0", post).ToString(), "status", "3").Html);
                 Ok(admin, "DeleteUser", "id", id.ToString());
                 Assert.DoesNotContain("Quill", admin.Get("/xp-admin/Users").Html);
             }
@@ -229,6 +235,17 @@ namespace Elvelix.Tests.Web
                     form[change[2]] = old;
                     Ok(admin, change[1], form);
                 }
+                // With keywords linked at every match, each tag word in a post becomes one link.
+                var reading = admin.Get("/xp-admin/Config?type=readingset").Fields();
+                reading["autolink_keywords"] = "True";
+                reading["link_keywords_firstonly"] = "False";
+                Ok(admin, "ReadingSetConfig", reading);
+                SavePost(admin, "title", "Linked words", "shortname", "linked-words", "content", "kwone and kwone", "tags", "kwone");
+                string link = "<a href='" + site.BaseUrl + "/tags/kwone' target='_blank'>kwone</a>";
+                Assert.Contains(link + " and " + link, reader.Get("/post/linked-words").Html);
+                reading["autolink_keywords"] = "False";
+                reading["link_keywords_firstonly"] = "True";
+                Ok(admin, "ReadingSetConfig", reading);
             }
         }
 

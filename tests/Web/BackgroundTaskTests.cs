@@ -56,9 +56,9 @@ namespace Elvelix.Tests.Web
                 string insert = "INSERT INTO ev_Job (Name, BeginTime, EndTime, Interval, AssemblyName, ClassName) VALUES (@p0, @p1, '23:59', 300, 'Elvelix.Mvc', 'ObsaLor.Mvc.BackgroundServices.MailService')";
                 // A row with a time that does not parse is skipped; the other jobs and the site go on.
                 site.Query(insert, "Noon Mail", "noon");
-                site.Query(insert, "Table Mail", "0:00");
+                site.Query(insert, "Table & Mail", "0:00");
                 jobs.QueueMail("table@example.com", "Job table");
-                SiteFixture.Until(() => File.ReadAllText(jobsXml).Contains("Table Mail"));
+                SiteFixture.Until(() => File.ReadAllText(jobsXml).Contains("name=\"Table &amp; Mail\""));
             });
             Assert.Contains("beginTime=\"0:00\" endTime=\"23:59\"", File.ReadAllText(jobsXml));
             // Restarted, the site schedules the jobs of Jobs.xml: here only those.

@@ -33,7 +33,7 @@ namespace Elvelix.Tests.Web
                         Save(admin, "Public post " + i, "pb-post-" + i, 1, 1, cat);
                     // Post times are stored to the second, so the newest post is a second younger.
                     Thread.Sleep(1100);
-                    Save(admin, "Public newest", "pb-newest", 1, 1, cat);
+                    Save(admin, "Public newest & 1 < 2", "pb-newest", 1, 1, cat);
                     Save(admin, "Hidden draft", "pb-draft", 2, 1, cat);
                     Save(admin, "About us", "pb-about", 1, 2, "");
                 }
@@ -87,6 +87,7 @@ namespace Elvelix.Tests.Web
                 Page front = client.Get("/"), second = client.Get("/page/2");
                 Assert.Equal(10, Count(front, "class=\"post\""));
                 Assert.Equal("/post/pb-newest", Regex.Match(front.Html, "class=\"post\">\\s*<h2><a href=\"[^\"]*(/post/[\\w-]+)\"").Groups[1].Value);
+                Assert.Contains("/post/pb-newest\">Public newest &amp; 1 &lt; 2</a></h2>", front.Html);
                 Assert.DoesNotContain("Hidden draft", front.Html);
                 Assert.Contains("/page/2\"", front.Html);
                 Assert.Contains("/page/1\"", second.Html);
@@ -189,7 +190,7 @@ namespace Elvelix.Tests.Web
                 XNamespace atom = "http://www.w3.org/2005/Atom";
                 XDocument rss = XDocument.Parse(client.Get("/RSS").Html), feed = XDocument.Parse(client.Get("/ATOM").Html);
                 Assert.Contains(rss.Descendants("item"), i => i.Element("link").Value.EndsWith("/post/pb-newest"));
-                Assert.Contains(feed.Descendants(atom + "entry"), e => e.Element(atom + "title").Value == "Public newest");
+                Assert.Contains(feed.Descendants(atom + "entry"), e => e.Element(atom + "title").Value == "Public newest & 1 < 2");
                 Assert.Contains(XDocument.Parse(client.Get("/comments/RSS").Html).Descendants("item"), i => i.Element("title").Value.StartsWith("Reader "));
                 Assert.Contains(XDocument.Parse(client.Get("/comments/ATOM").Html).Descendants(atom + "entry"), e => e.Element(atom + "title").Value.StartsWith("Reader "));
                 Assert.Equal(10, XDocument.Parse(client.Get("/post/pb-post-2/rss").Html).Descendants("item").Count());
@@ -202,7 +203,7 @@ namespace Elvelix.Tests.Web
                 Assert.Matches("Sitemap: http://[^/]+/sitemap.xml", client.Get("/robots.txt").Html);
                 string siteMap = Regex.Match(client.Get("/").Html, "href=\"[^\"]*(/SiteMap/\\d+/\\d+)\"").Groups[1].Value;
                 Page month = client.Get(siteMap);
-                Assert.Contains("/post/pb-newest\">Public newest</a>", month.Html);
+                Assert.Contains("/post/pb-newest\">Public newest &amp; 1 &lt; 2</a>", month.Html);
                 Assert.DoesNotContain("Hidden draft", month.Html);
             }
         }

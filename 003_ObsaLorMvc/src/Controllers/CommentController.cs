@@ -94,7 +94,7 @@ namespace ObsaLor.Mvc.Controllers
             {
                 MailTo = site.AdminEmail,
                 MailTitle = string.Format("[{0}]请审核“{1}”上的评论", site.BlogName, post.PostTitle),
-                MailBody = string.Format(template, post.PostTitle, HttpUtility.HtmlEncode(comment.Author),
+                MailBody = string.Format(template, HttpUtility.HtmlEncode(post.PostTitle), HttpUtility.HtmlEncode(comment.Author),
                     HttpUtility.HtmlEncode(comment.AuthorIP), HttpUtility.HtmlEncode(comment.AuthorEmail),
                     HttpUtility.HtmlEncode(comment.AuthorUrl), HttpUtility.HtmlEncode(comment.CommentContent),
                     Url.URL_AdminUrl(""),SF.CommentService.GetCount(CommentStatus.Pending)),

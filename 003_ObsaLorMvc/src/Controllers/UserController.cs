@@ -20,7 +20,7 @@ namespace ObsaLor.Mvc.Controllers {
                 ModelState.AddModelError("username", "用户名不能为空");
             }
             if (string.IsNullOrEmpty(password)) {
-                ModelState.AddModelError("passowrd", "密码不能为空");
+                ModelState.AddModelError("password", "密码不能为空");
             }
             if(!string.IsNullOrEmpty(username) && !string.IsNullOrEmpty(password)) {
                 // Any non-empty value other than "0" turns remember-me on. For example "on" or "1"

@@ -13,8 +13,12 @@ namespace ObsaLor.Mvc.Filters {
             // The error page reuses the failing controller's ViewData, so values already set by
             // the action stay visible to the Error view.
             var ViewData = filterContext.Controller.ViewData;
-            ViewData["Message"] = error.Message;
-            ViewData["StackTrace"] = error.StackTrace;
+            // The message and stack trace are shown only where custom errors are off: by default
+            // (RemoteOnly) for a request from this machine.
+            if (!filterContext.HttpContext.IsCustomErrorEnabled) {
+                ViewData["Message"] = error.Message;
+                ViewData["StackTrace"] = error.StackTrace;
+            }
 
             // Only HttpException carries a status code; any other exception gets the generic
             // title.

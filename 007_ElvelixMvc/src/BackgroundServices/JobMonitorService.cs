@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
+using System.Security;
 using ObsaLor.Task;
 using Elvelix.Interface.Model;
 using Elvelix.Interface.Services;
@@ -27,8 +28,9 @@ namespace Elvelix.Mvc.BackgroundServices
             foreach (IJob job in jobs)
             {
                 // A missing begin or end date falls back to a far past or far future date, so the
-                // job has no date limit; missing times default to 1:00 to 23:00.
-                sbJobs.AppendFormat(text, job.Name, job.BeginDate.HasValue ? job.BeginDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "1800-1-1 11:11:11", job.EndDate.HasValue ? job.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "2800-1-1 11:11:11", job.BeginTime ?? "1:00", job.EndTime ?? "23:00", job.AssemblyName, job.ClassName, job.Interval);
+                // job has no date limit; missing times default to 1:00 to 23:00. Text values are
+                // escaped for the XML attributes.
+                sbJobs.AppendFormat(text, SecurityElement.Escape(job.Name), job.BeginDate.HasValue ? job.BeginDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "1800-1-1 11:11:11", job.EndDate.HasValue ? job.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "2800-1-1 11:11:11", SecurityElement.Escape(job.BeginTime ?? "1:00"), SecurityElement.Escape(job.EndTime ?? "23:00"), SecurityElement.Escape(job.AssemblyName), SecurityElement.Escape(job.ClassName), job.Interval);
             }
             //create configuration content
             string config = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "/App_Data/Templates/JobsTemplate.xml");

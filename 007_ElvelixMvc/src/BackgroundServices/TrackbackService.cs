@@ -78,9 +78,10 @@ namespace Elvelix.Mvc.BackgroundServices
                 request.ContentLength = postData.Length;
                 request.KeepAlive = false;
 
-                Stream outputstream = request.GetRequestStream();
-                outputstream.Write(postData, 0, postData.Length);
-                outputstream.Close();
+                using (Stream outputstream = request.GetRequestStream())
+                {
+                    outputstream.Write(postData, 0, postData.Length);
+                }
 
                 response = (HttpWebResponse)request.GetResponse();
                 readStream = new StreamReader(response.GetResponseStream(), System.Text.Encoding.Default);

@@ -666,6 +666,11 @@ namespace Elvelix.Mvc.Controllers
 
                 var post = postService.Get(id);
 
+                if (IsOthersPost(post))
+                {
+                    return GetForbidenJson();
+                }
+
                 if (post != null)
                 {
 
@@ -707,6 +712,11 @@ namespace Elvelix.Mvc.Controllers
 
                 var post = postService.Get(id);
 
+                if (IsOthersPost(post))
+                {
+                    return GetForbidenJson();
+                }
+
                 if (post != null)
                 {
 
@@ -744,6 +754,11 @@ namespace Elvelix.Mvc.Controllers
         {
             try
             {
+
+                if (IsOthersPost(postService.Get(id)))
+                {
+                    return GetForbidenJson();
+                }
 
                 postService.Delete(id);
 
@@ -933,6 +948,10 @@ namespace Elvelix.Mvc.Controllers
 
                 var user = userService.GetCurrentUser();
 
+                if (IsOthersPost(post))
+                {
+                    return GetForbidenJson();
+                }
 
                 if (post == null)
                 {
@@ -1380,7 +1399,7 @@ namespace Elvelix.Mvc.Controllers
                     else
                     {
 
-                        return new CommonJsonModel { error = "创建分类失败", success = true };
+                        return new CommonJsonModel { error = "创建分类失败", success = false };
 
                     }
                 }
@@ -1394,7 +1413,7 @@ namespace Elvelix.Mvc.Controllers
             }
             else
             {
-                return new CommonJsonModel { error = "分类名称不能为空", success = true };
+                return new CommonJsonModel { error = "分类名称不能为空", success = false };
             }
 
         }
@@ -1662,6 +1681,13 @@ namespace Elvelix.Mvc.Controllers
             try
             {
 
+                var comment = commentService.Get(id);
+
+                if (comment != null && IsOthersPost(postService.Get(comment.PostID)))
+                {
+                    return GetForbidenJson();
+                }
+
                 commentService.Delete(id);
 
                 ResetCache();
@@ -1767,6 +1793,11 @@ namespace Elvelix.Mvc.Controllers
 
                 var comment = commentService.Get(id);
 
+                if (comment != null && IsOthersPost(postService.Get(comment.PostID)))
+                {
+                    return GetForbidenJson();
+                }
+
                 if (comment != null)
                 {
 
@@ -1828,6 +1859,11 @@ namespace Elvelix.Mvc.Controllers
 
 
                     var comment = commentService.Get(id);
+
+                    if (comment != null && IsOthersPost(postService.Get(comment.PostID)))
+                    {
+                        return GetForbidenJson();
+                    }
 
                     if (comment != null)
                     {
@@ -1990,7 +2026,7 @@ namespace Elvelix.Mvc.Controllers
                         RegisterTime = DateTime.Now,
                         RegisterTimeGMT = DateTime.UtcNow,
                         ModifiedTime = DateTime.Now,
-                        ModifiedTimeGMT = DateTime.Now,
+                        ModifiedTimeGMT = DateTime.UtcNow,
                         LastLogin = DateTime.Now,
                         HashedEmail = email.ComputeHash()
                     };
@@ -2035,7 +2071,7 @@ namespace Elvelix.Mvc.Controllers
                         user.Email = email;
                         user.HostUrl = host_url;
                         user.ModifiedTime = DateTime.Now;
-                        user.ModifiedTimeGMT = DateTime.Now;
+                        user.ModifiedTimeGMT = DateTime.UtcNow;
 
                         user.HashedEmail = email.ComputeHash();
 
@@ -2422,13 +2458,13 @@ namespace Elvelix.Mvc.Controllers
 
                 DirectoryInfo dirInfo = new DirectoryInfo(themeDir);
 
-                if (dirInfo != null && dirInfo.Attributes == FileAttributes.Directory)
+                if (dirInfo != null && (dirInfo.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                 {
                     string folder = dirInfo.Name;
 
                     string configFile = System.IO.Path.Combine(themeDir, "config.xml");
 
-                    string previewUrl = System.IO.Path.Combine(config.SiteUrl, string.Format("/resources/{0}/preview.png", folder));
+                    string previewUrl = config.SiteUrl + string.Format("/resources/{0}/preview.png", folder);
 
                     ThemeInfo themeinfo = new ThemeInfo { Folder = folder, Preview = previewUrl };
 
@@ -2487,6 +2523,13 @@ namespace Elvelix.Mvc.Controllers
 
             try
             {
+
+                // A theme is a folder right under resources and Views/Themes: a name that is empty,
+                // holds a path separator or is only dots names no theme.
+                if (string.IsNullOrEmpty(folder) || folder.IndexOfAny(new[] { '/', '\\' }) >= 0 || folder.Trim('.').Length == 0)
+                {
+                    return new JsonResultViewModel { success = false, error = "删除失败，未找到待删除的主题" };
+                }
 
                 System.IO.Directory.Delete(System.Web.HttpContext.Current.Server.MapPath(string.Format("~/resources/{0}", folder)), true);
 
@@ -2554,6 +2597,14 @@ namespace Elvelix.Mvc.Controllers
         {
             var user = userService.GetCurrentUser();
             return user != null && user.UserRule == 2;
+        }
+
+        /// <summary>
+        /// An author may change only its own posts and pages and the comments on them.
+        /// </summary>
+        private bool IsOthersPost(IPosts post)
+        {
+            return post != null && IsAuthor() && !userService.GetCurrentUser().IsMyPost(post.PostAuthor);
         }
     }
 }

@@ -81,7 +81,7 @@ namespace Elvelix.Mvc.Controllers
             {
                 MailTo = site.AdminEmail,
                 MailTitle = string.Format("[{0}]请审核“{1}”上的评论",site.BlogName,post.PostTitle),
-                MailBody=string.Format(t,post.PostTitle,HttpUtility.HtmlEncode(comment.Author),HttpUtility.HtmlEncode(comment.AuthorIP),HttpUtility.HtmlEncode(comment.AuthorEmail),HttpUtility.HtmlEncode(comment.AuthorUrl),HttpUtility.HtmlEncode(comment.CommentContent),Url.URL_AdminUrl("Comments?status=" + (int)CommentStatus.Pending),commentService.GetCount(CommentStatus.Pending)),
+                MailBody=string.Format(t,HttpUtility.HtmlEncode(post.PostTitle),HttpUtility.HtmlEncode(comment.Author),HttpUtility.HtmlEncode(comment.AuthorIP),HttpUtility.HtmlEncode(comment.AuthorEmail),HttpUtility.HtmlEncode(comment.AuthorUrl),HttpUtility.HtmlEncode(comment.CommentContent),Url.URL_AdminUrl("Comments?status=" + (int)CommentStatus.Pending),commentService.GetCount(CommentStatus.Pending)),
                 RetryCount=26
             });
         }

@@ -399,17 +399,16 @@ namespace Elvelix.Mvc.Controllers
                         int i = 0;
                         foreach (System.Text.RegularExpressions.Match match in matches)
                         {
-                            // Each match is replaced starting at its own index in the string being
-                            // edited, with a count of i + 1.
+                            string link = string.Format("<a href='{0}' target='_blank'>{1}</a>", site.SiteUrl + this.Url.URL_TagUrl(tag), tagName);
+                            // Each match is replaced once, at its index moved on by i, the length the
+                            // links before it have added to the string being edited.
                             content = (new System.Text.RegularExpressions.Regex(System.Text.RegularExpressions.Regex.Escape(match.Value))).Replace(
                                 content,
-                                string.Format("<a href='{0}' target='_blank'>{1}</a>", site.SiteUrl + this.Url.URL_TagUrl(tag), tagName),
-                                i + 1,
-                                match.Index);
+                                link,
+                                1,
+                                match.Index + i);
 
-                            // i holds the last match index and is also the next replace count, so
-                            // later replacements can wrap more than one match.
-                            i = match.Index;
+                            i += link.Length - match.Length;
 
                             if (site.LinkKeywordsFirstOnly)
                             {

@@ -33,7 +33,7 @@ namespace Elvelix.Mvc.Controllers
             }
             if (string.IsNullOrEmpty(password))
             {
-                ModelState.AddModelError("passowrd", "密码不能为空");
+                ModelState.AddModelError("password", "密码不能为空");
             }
             if(!string.IsNullOrEmpty(username)&&!string.IsNullOrEmpty(password)){
                 var SignInUser = userService.SignIn(username, password,!string.IsNullOrEmpty(rememberme)&&rememberme!="0");

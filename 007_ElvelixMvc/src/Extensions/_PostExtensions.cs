@@ -152,9 +152,9 @@ namespace Elvelix.Mvc.Extensions
         {
             UrlHelper url = new UrlHelper(data.Html.ViewContext.RequestContext);
             var tb = new TagBuilder("a");
-            // An empty or null linkTitle falls back to the post title. Either one is set as raw
-            // HTML without encoding, unlike PageLinkPartial, which encodes.
-            tb.InnerHtml = string.IsNullOrEmpty(linkTitle) ? post.PostTitle : linkTitle;
+            // An empty or null linkTitle falls back to the post title, which is HTML-encoded as
+            // PageLinkPartial encodes it; a given linkTitle is set as it is.
+            tb.InnerHtml = string.IsNullOrEmpty(linkTitle) ? data.Html.Encode(post.PostTitle) : linkTitle;
             // Caller attributes are merged first, so the href set next replaces any href they
             // contain.
             tb.MergeAttributes(new RouteValueDictionary(htmlAttributes));

@@ -11,9 +11,13 @@ namespace Elvelix.Mvc.Filters
             Exception ex = filterContext.Exception;
 
             ViewDataDictionary viewData = filterContext.Controller.ViewData;
-            // The message and stack trace are put in ViewData for the Error view to show.
-            viewData["Message"] = ex.Message;
-            viewData["StackTrace"] = ex.StackTrace;
+            // The message and stack trace are put in ViewData for the Error view to show only
+            // where custom errors are off: by default (RemoteOnly) for a request from this machine.
+            if (!filterContext.HttpContext.IsCustomErrorEnabled)
+            {
+                viewData["Message"] = ex.Message;
+                viewData["StackTrace"] = ex.StackTrace;
+            }
 
             HttpException httpEx = ex as HttpException;
             if (httpEx != null)

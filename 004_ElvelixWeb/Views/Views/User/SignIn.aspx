@@ -6,7 +6,7 @@
 <%= Html.ValidationMessage("error") %>
 <% using (Html.BeginForm()) { %>
 <p>用户名 <%= Html.TextBox("username", ViewData["username"]) %> <%= Html.ValidationMessage("username") %></p>
-<p>密码 <%= Html.Password("password", ViewData["password"]) %> <%= Html.ValidationMessage("passowrd") %></p>
+<p>密码 <%= Html.Password("password", ViewData["password"]) %> <%= Html.ValidationMessage("password") %></p>
 <p><label><input type="checkbox" name="rememberme" value="1" /> 记住我</label></p>
 <input type="submit" value="登录" />
 <% } %>
