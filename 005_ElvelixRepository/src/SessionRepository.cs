@@ -104,7 +104,7 @@ namespace Elvelix.Repository
             {
                 return false;
             }
-            object[] values = { tbprefix, adminPass, email, host, host, blogname, email, "Admin", hashedemail };
+            object[] values = { adminPass, email, host, host, blogname, email, "Admin", hashedemail };
 
             string sql = string.Format(dbScript, tbprefix);
 
@@ -118,10 +118,10 @@ namespace Elvelix.Repository
                 DbCommand cmd = conn.CreateCommand();
                 cmd.CommandText = sql;
                 cmd.CommandType = CommandType.Text;
-                for (int i = 1; i < values.Length; i++)
+                for (int i = 0; i < values.Length; i++)
                 {
                     DbParameter parameter = cmd.CreateParameter();
-                    parameter.ParameterName = "@p" + i;
+                    parameter.ParameterName = "@p" + (i + 1);
                     parameter.Value = values[i];
                     cmd.Parameters.Add(parameter);
                 }
