@@ -21,26 +21,26 @@ namespace ObsaLor.Mvc.Controllers {
             // A GET carrying the ping flag gets error code 1 and no page, because trackbacks
             // arrive by POST.
             if (pageData.IsPing) {
-                var post = new ViewModel();
-                post.AddItem(true, "IsPing");
-                post.AddItem(1, "ErrorCode");
-                post.AddItem("only post to me!", "ErrorMessage");
-                return View(post);
+                var model = new ViewModel();
+                model.AddItem(true, "IsPing");
+                model.AddItem(1, "ErrorCode");
+                model.AddItem("only post to me!", "ErrorMessage");
+                return View(model);
             }
             else {
-                var post = GetPageViewModel(pageData, SF.SysConfigService.GetCommentPageSize());
+                var model = GetPageViewModel(pageData, SF.SysConfigService.GetCommentPageSize());
                 // An unknown page name goes to the route registered under the name "404".
-                if(post.Post == null) {
+                if(model.Post == null) {
                     return RedirectToRoute("404");
                 }
                 // FeedType is removed first so no stale value remains when neither Rss nor Atom
                 // was requested.
-                post.RemoveItem("FeedType");
+                model.RemoveItem("FeedType");
                 if(pageData.Rss || pageData.Atom) {
-                    post.AddItem(pageData.Rss ? "rss" : "atom", "FeedType");
+                    model.AddItem(pageData.Rss ? "rss" : "atom", "FeedType");
                 }
-                post.ViewTitle = post.Post.PostTitle;
-                return View(post);
+                model.ViewTitle = model.Post.PostTitle;
+                return View(model);
             }
         }
 

@@ -73,11 +73,10 @@ namespace Elvelix.Mvc.Extensions
         {
             var tagUrl = new TagData();
             tagUrl.TagName = tag.TermShortName;
-            var url = urlHelper.RouteUrl("PageOfPostsByTag", new
+            return urlHelper.RouteUrl("PageOfPostsByTag", new
             {
                 tagData = tagUrl.ToString()
             });
-            return url;
         }
 
 
@@ -97,11 +96,10 @@ namespace Elvelix.Mvc.Extensions
         {
             var tagUrl = new TagData();
             tagUrl.TagName = tag.TermShortName;
-            var url = urlHelper.RouteUrl("PageOfPostsByTag", new
+            return urlHelper.RouteUrl("PageOfPostsByTag", new
             {
                 tagData = tagUrl.ToString()
             });
-            return url;
         }
 
         public static string URL_PostCommentRssUrl(this UrlHelper urlHelper, IPosts post)
@@ -118,20 +116,17 @@ namespace Elvelix.Mvc.Extensions
 
         public static string URL_SignInUrl(this UrlHelper urlHelper)
         {
-            var url = urlHelper.RouteUrl("SignIn", new { });
-            return url;
+            return urlHelper.RouteUrl("SignIn", new { });
         }
 
         public static string URL_SignOutUrl(this UrlHelper urlHelper)
         {
-            var url = urlHelper.RouteUrl("SignOut", new { });
-            return url;
+            return urlHelper.RouteUrl("SignOut", new { });
         }
 
         public static string URL_SiteAdminUrl(this UrlHelper urlHelper)
         {
-            var url = urlHelper.RouteUrl("Admin", new { action="Home"});
-            return url;
+            return urlHelper.RouteUrl("Admin", new { action="Home"});
         }
 
         /// <summary>

@@ -267,7 +267,7 @@ namespace ObsaLor.Mvc.Extensions
             var site = GetSite(data);
             // With no titles the page title is just the blog name.
             if (titles == null || titles.Length == 0) return site.BlogName;
-            StringBuilder sb2 = new StringBuilder(50);
+            StringBuilder sb = new StringBuilder(50);
             List<string> stringList = titles.ToList();
             // Empty parts are dropped so that no empty segment appears between separators.
             stringList.RemoveAll(p => string.IsNullOrEmpty(p));
@@ -275,12 +275,12 @@ namespace ObsaLor.Mvc.Extensions
             // separator "|" this gives "Post | Cat | BlogName".
             for (int i = stringList.Count - 1; i >= 0; i--)
             {
-                sb2.Append(stringList[i]);
-                sb2.Append(" " + site.TitleSpliter + " ");
+                sb.Append(stringList[i]);
+                sb.Append(" " + site.TitleSpliter + " ");
             }
-            sb2.Append(site.BlogName);
+            sb.Append(site.BlogName);
             // The whole title is HTML-encoded, so any markup in the separator is escaped.
-            return data.Html.Encode(sb2.ToString());
+            return data.Html.Encode(sb.ToString());
         }
         /// <summary>
         /// 是否为rss显示全文
@@ -351,8 +351,8 @@ namespace ObsaLor.Mvc.Extensions
         /// </summary>
         public static string GravatarImage(this DsEngine data, string src, string alt, IDictionary<string, object> htmlAttributes)
         {
-            UrlHelper urlHelper1 = new UrlHelper(data.Html.ViewContext.RequestContext);
-            string url = urlHelper1.Content(src);
+            UrlHelper helper = new UrlHelper(data.Html.ViewContext.RequestContext);
+            string url = helper.Content(src);
             TagBuilder tagBuilder = new TagBuilder("img");
             if (!string.IsNullOrEmpty(url))
             {

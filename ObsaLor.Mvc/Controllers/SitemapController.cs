@@ -13,8 +13,7 @@ namespace ObsaLor.Mvc.Controllers
 
         public ActionResult Robots()
         {
-            ViewModel viewModel = new ViewModel();
-            return View(viewModel);
+            return View(new ViewModel());
         }
         #endregion
 

@@ -218,11 +218,11 @@ namespace Elvelix.Mvc.ViewModels.Admin {
                 // 1 is published, 2 is draft and 3 is private. Any other status, and the no-post
                 // case, fall back to the draft label.
                 switch (model.Post.PostStatus) {
-                    case 2:
+                    case (int)PostStatus.Draft:
                         return "草稿";
-                    case 3:
+                    case (int)PostStatus.Private:
                         return "私人的";
-                    case 1:
+                    case (int)PostStatus.Publish:
                         return "已发布";
                 }
             }

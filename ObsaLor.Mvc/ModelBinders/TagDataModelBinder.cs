@@ -12,9 +12,7 @@ namespace ObsaLor.Mvc.ModelBinders
         {
             // A missing "tagData" route value gives null, which is passed straight to the TagData
             // constructor.
-            var value = controllerContext.RouteData.Values["tagData"] as string;
-          
-            return new TagData(value);
+            return new TagData(controllerContext.RouteData.Values["tagData"] as string);
         }
 
         #endregion
