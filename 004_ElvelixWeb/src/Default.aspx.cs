@@ -24,8 +24,7 @@ namespace Elvelix.Web
             {
                 // Any failure redirects to this setting; "/index.aspx" is used only when the key
                 // is absent.
-                string redirectUrl = ConfigurationSettings.AppSettings["pagePrefix"];
-                Response.Redirect(redirectUrl ?? "/index.aspx");
+                Response.Redirect(ConfigurationSettings.AppSettings["pagePrefix"] ?? "/index.aspx");
             }
         }
     }

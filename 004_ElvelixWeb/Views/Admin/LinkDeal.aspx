@@ -1,5 +1,5 @@
 <%@ Page Language="C#" Inherits="Elvelix.Mvc.ViewEnginePage<LinkDealViewModel>" %>
-<% var l = Model.LinkForEdit ?? new Elvelix.Interface.Model.LinksModel { LinkTarget = "_blank", LinkStatus = 1 }; string linkCats = "," + Model.GetLinkCategoryIds() + ","; %>
+<% var l = Model.LinkForEdit ?? new Elvelix.Interface.Model.LinksModel { LinkTarget = "_blank", LinkStatus = (int)Elvelix.LinkStatus.Public }; string linkCats = "," + Model.GetLinkCategoryIds() + ","; %>
 <html>
 <head><title><%= Engine.GetAdminTitle(Model.IsEdit() ? "编辑链接" : "添加链接") %></title></head>
 <body>
@@ -13,7 +13,7 @@
 <p>图片地址 <input name="link_image" size="60" value="<%= Html.Encode(l.LinkImage) %>" /></p>
 <p>RSS 地址 <input name="link_rss" size="60" value="<%= Html.Encode(l.LinkRss) %>" /></p>
 <p>级别 <input name="link_level" value="<%= l.LinkLevel %>" /></p>
-<p><label><input type="checkbox" name="is_private"<%= l.LinkStatus == 2 ? " checked=\"checked\"" : "" %> /> 私有</label></p>
+<p><label><input type="checkbox" name="is_private"<%= l.LinkStatus == (int)Elvelix.LinkStatus.Private ? " checked=\"checked\"" : "" %> /> 私有</label></p>
 <p>分类 <span id="cats"><% foreach (var c in Model.AllLinkClassify) { %><label><input type="checkbox" name="link_cats" value="<%= c.ID %>"<%= linkCats.Contains("," + c.ID + ",") ? " checked=\"checked\"" : "" %> /> <%= Html.Encode(Model.GetTermName(c.TermID)) %></label> <% } %></span>
 <input id="newCat" /> <input type="button" value="添加分类" onclick="addCat()" /></p>
 <input type="submit" value="保存链接" />

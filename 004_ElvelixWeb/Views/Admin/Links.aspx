@@ -11,7 +11,7 @@
 <tr class="link" id="link-<%= l.ID %>"><td><a href="<%= Url.Action("LinkDeal", new { type = "edit", id = l.ID }) %>"><%= Html.Encode(l.Linkname) %></a></td>
 <td><%= Html.Encode(l.Linkurl) %></td>
 <td><% foreach (var c in Model.GetCategories(l.ID)) { %><%= Html.Encode(c.TermName) %> <% } %></td>
-<td><%= l.LinkStatus == 2 ? "是" : "否" %></td>
+<td><%= l.LinkStatus == (int)Elvelix.LinkStatus.Private ? "是" : "否" %></td>
 <td><input type="button" value="删除" onclick="post('DeleteLink', { id: <%= l.ID %> }, function () { location.reload(); });" /></td></tr>
 <% } %>
 </table>

@@ -11,9 +11,9 @@
 <p>正文<br /><textarea name="content" rows="15" cols="80"><%= Html.Encode(Model.GetPostContent()) %></textarea></p>
 <p>摘要<br /><textarea name="contentabs" rows="3" cols="80"><%= Html.Encode(Model.GetPostAbstract()) %></textarea></p>
 <p>状态 (<%= Model.GetPostStaus() %>) <select name="status">
-<% foreach (var s in new[] { new { v = 1, n = "发布" }, new { v = 2, n = "草稿" }, new { v = 3, n = "私人的" } }) { %><option value="<%= s.v %>"<%= Model.Post != null && Model.Post.PostStatus == s.v ? " selected=\"selected\"" : "" %>><%= s.n %></option><% } %>
+<% foreach (var s in new[] { new { v = (int)Elvelix.PostStatus.Publish, n = "发布" }, new { v = (int)Elvelix.PostStatus.Draft, n = "草稿" }, new { v = (int)Elvelix.PostStatus.Private, n = "私人的" } }) { %><option value="<%= s.v %>"<%= Model.Post != null && Model.Post.PostStatus == s.v ? " selected=\"selected\"" : "" %>><%= s.n %></option><% } %>
 </select>
-<label><input type="checkbox" name="enablecomment"<%= Model.Post == null || Model.Post.CommentStatus == 1 ? " checked=\"checked\"" : "" %> /> 允许评论</label></p>
+<label><input type="checkbox" name="enablecomment"<%= Model.Post == null || Model.Post.CommentStatus == (int)Elvelix.PostCommentStatus.EnabledComment ? " checked=\"checked\"" : "" %> /> 允许评论</label></p>
 <p>父页面 <select name="parent"><option value="0">(无)</option>
 <% foreach (var p in Model.Pages) { %><option value="<%= p.ID %>"<%= Model.Post != null && Model.Post.ParentPostID == p.ID ? " selected=\"selected\"" : "" %>><%= Html.Encode(p.PostTitle) %></option><% } %>
 </select></p>
@@ -23,7 +23,7 @@
 <script type="text/javascript">
 function save(f) {
   var d = fields(f);
-  d.content = encodeURIComponent(d.content); d.enablecomment = d.enablecomment == 'True' ? 1 : 2; d.type = <%= (int)Elvelix.PostType.Pages %>;
+  d.content = encodeURIComponent(d.content); d.enablecomment = d.enablecomment == 'True' ? <%= (int)Elvelix.PostCommentStatus.EnabledComment %> : <%= (int)Elvelix.PostCommentStatus.DisabledComment %>; d.type = <%= (int)Elvelix.PostType.Pages %>;
   <% if (Model.IsEditPost()) { %>d.id = <%= Model.GetPostId() %>;<% } %>
   post('SavePost', d, function (r) { location = '<%= Url.Action("PageDeal") %>?type=edit&id=' + r.id + '&pubStat=<%= Model.IsEditPost() ? "edited" : "published" %>'; });
 }

@@ -11,9 +11,9 @@
 <p>正文<br /><textarea name="content" rows="15" cols="80"><%= Html.Encode(Model.GetPostContent()) %></textarea></p>
 <p>摘要<br /><textarea name="contentabs" rows="3" cols="80"><%= Html.Encode(Model.GetPostAbstract()) %></textarea></p>
 <p>状态 (<%= Model.GetPostStaus() %>) <select name="status">
-<% foreach (var s in new[] { new { v = 1, n = "发布" }, new { v = 2, n = "草稿" }, new { v = 3, n = "私人的" } }) { %><option value="<%= s.v %>"<%= Model.Post != null && Model.Post.PostStatus == s.v ? " selected=\"selected\"" : "" %>><%= s.n %></option><% } %>
+<% foreach (var s in new[] { new { v = (int)Elvelix.PostStatus.Publish, n = "发布" }, new { v = (int)Elvelix.PostStatus.Draft, n = "草稿" }, new { v = (int)Elvelix.PostStatus.Private, n = "私人的" } }) { %><option value="<%= s.v %>"<%= Model.Post != null && Model.Post.PostStatus == s.v ? " selected=\"selected\"" : "" %>><%= s.n %></option><% } %>
 </select>
-<label><input type="checkbox" name="enablecomment"<%= Model.Post == null || Model.Post.CommentStatus == 1 ? " checked=\"checked\"" : "" %> /> 允许评论</label></p>
+<label><input type="checkbox" name="enablecomment"<%= Model.Post == null || Model.Post.CommentStatus == (int)Elvelix.PostCommentStatus.EnabledComment ? " checked=\"checked\"" : "" %> /> 允许评论</label></p>
 <p>分类 <span id="cats"><% foreach (var c in Model.AllCategories) { %><label><input type="checkbox" name="cats" value="<%= c.ID %>"<%= Model.IsInCategory(c) ? " checked=\"checked\"" : "" %> /> <%= Html.Encode(Model.GetTermName(c.TermID)) %></label> <% } %></span>
 <input id="newCat" /> <input type="button" value="添加分类" onclick="addCat()" /></p>
 <p>标签 (逗号分隔) <input name="tags" size="60" value="<%= Html.Encode(Model.GetPostTags()) %>" /></p>
@@ -26,7 +26,7 @@ function save(f) {
   var cats = [], boxes = f.querySelectorAll('input[name=cats]:checked');
   for (var i = 0; i < boxes.length; i++) cats.push(boxes[i].value);
   var d = fields(f);
-  d.content = encodeURIComponent(d.content); d.enablecomment = d.enablecomment == 'True' ? 1 : 2; d.cats = cats.join(','); d.type = 1;
+  d.content = encodeURIComponent(d.content); d.enablecomment = d.enablecomment == 'True' ? <%= (int)Elvelix.PostCommentStatus.EnabledComment %> : <%= (int)Elvelix.PostCommentStatus.DisabledComment %>; d.cats = cats.join(','); d.type = <%= (int)Elvelix.PostType.Post %>;
   <% if (Model.IsEditPost()) { %>d.id = <%= Model.GetPostId() %>;<% } %>
   post('SavePost', d, function (r) { location = '<%= Url.Action("PostDeal") %>?type=edit&id=' + r.id + '&pubStat=<%= Model.IsEditPost() ? "edited" : "published" %>'; });
 }

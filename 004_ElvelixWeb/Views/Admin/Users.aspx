@@ -9,7 +9,7 @@
 <% foreach (var u in Model.Users) { %>
 <tr class="user" id="user-<%= u.ID %>"><td><a href="<%= Url.Action("UserDeal", new { type = "edit", id = u.ID }) %>"><%= Html.Encode(u.UserName) %></a></td>
 <td><%= Html.Encode(u.DisplayName) %></td><td><%= Html.Encode(u.Email) %></td>
-<td><%= u.UserRule == 1 ? "管理员" : "作者" %></td><td><%= u.AuditStatus == 1 ? "已批准" : u.AuditStatus == 2 ? "待审核" : "未通过" %></td>
+<td><%= u.UserRule == (int)Elvelix.UserRule.Administrator ? "管理员" : "作者" %></td><td><%= u.AuditStatus == (int)Elvelix.UserStatus.Approved ? "已批准" : u.AuditStatus == (int)Elvelix.UserStatus.Pending ? "待审核" : "未通过" %></td>
 <td><input type="button" value="删除" onclick="if (confirm('删除用户及其文章？')) post('DeleteUser', { id: <%= u.ID %> }, function () { location.reload(); });" /></td></tr>
 <% } %>
 </table>
