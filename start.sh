@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
-# Builds the site and serves its web root (004_ElvelixWeb) with fastcgi-mono-server4 behind nginx
+# Builds the site and serves its web root (Elvelix.Web) with fastcgi-mono-server4 behind nginx
 # on http://127.0.0.1:8080/; Ctrl-C stops both. nginx's config, logs and pid go to a temporary folder.
 # Usage: ./start.sh [--no-build] [web root] [http port] [fastcgi port]   (the tests pass all four)
 set -euo pipefail
 cd "$(dirname "$0")"
-if [ "${1:-}" = "--no-build" ]; then shift; else dotnet build 004_ElvelixWeb/Elvelix.Web.csproj -nologo -v q -clp:ErrorsOnly; fi
-root=$(realpath "${1:-004_ElvelixWeb}"); port=${2:-8080}; fcgi=${3:-9000}
+if [ "${1:-}" = "--no-build" ]; then shift; else dotnet build Elvelix.Web/Elvelix.Web.csproj -nologo -v q -clp:ErrorsOnly; fi
+root=$(realpath "${1:-Elvelix.Web}"); port=${2:-8080}; fcgi=${3:-9000}
 tmp=$(mktemp -d)
 cat > "$tmp/nginx.conf" <<EOF
 daemon off;

@@ -22,7 +22,7 @@ namespace Elvelix.Tests.Repository
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             Directory.CreateDirectory(Path.Combine(bin, "App_Data"));
             File.WriteAllText(Path.Combine(bin, "App_Data", "EntityConfig.xml"), "<EntityConfig prefix=\"" + Prefix + "\" />");
-            string script = Path.GetFullPath(Path.Combine(bin, "../../../../004_ElvelixWeb") + session.GetDbScriptPath());
+            string script = Path.GetFullPath(Path.Combine(bin, "../../../../Elvelix.Web") + session.GetDbScriptPath());
             return session.SetupDb(Prefix, "admin@example.com", BlogName, "http://127.0.0.1", connectionString, script, "encoded", "hash");
         }
     }

@@ -16,7 +16,7 @@ namespace Elvelix.Tests.Web
     /// <summary>
     /// Starts the built site once per test run with the README's start.sh (nginx + fastcgi-mono-server4
     /// on free loopback ports) and installs it on a fresh SQLite database through the install wizard.
-    /// The web root is a temporary folder of links into 004_ElvelixWeb with an App_Data of its own,
+    /// The web root is a temporary folder of links into Elvelix.Web with an App_Data of its own,
     /// so the install writes nothing into the checkout.
     /// </summary>
     public class SiteFixture : IDisposable
@@ -35,7 +35,7 @@ namespace Elvelix.Tests.Web
         {
             string repo = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(repo, "start.sh"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
-            string web = Path.Combine(repo, "004_ElvelixWeb");
+            string web = Path.Combine(repo, "Elvelix.Web");
             Root = Path.Combine(Path.GetTempPath(), "elvelix-site-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(Root, "App_Data"));
             foreach (string entry in Directory.GetFileSystemEntries(web).Where(e => Path.GetFileName(e) != "App_Data"))
