@@ -16,8 +16,7 @@ namespace Elvelix.Repository
 
         public void AddMail(IMailOutbond mail)
         {
-            var session = repository.GetSession();
-            session.Save(mail.ToEntity<MailOutbond>());
+            repository.GetSession().Save(mail.ToEntity<MailOutbond>());
         }
 
         public void Save(IMailOutbond mail, bool isUpdate)
@@ -31,8 +30,7 @@ namespace Elvelix.Repository
             {
                 entity.Detach(MailOutbond._.AddTime, MailOutbond._.AddTimeGMT);
             }
-            var session = repository.GetSession();
-            session.Save(entity);
+            repository.GetSession().Save(entity);
         }
 
         /// <summary>
@@ -40,9 +38,8 @@ namespace Elvelix.Repository
         /// </summary>
         public System.Collections.Generic.IList<IMailOutbond> GetUnSendList()
         {
-            var session = repository.GetSession();
-            var query = session.From<MailOutbond>();
-            var where = (WhereClip)(MailOutbond._.IsSend == false);
+            var query = repository.GetSession().From<MailOutbond>();
+            var where = MailOutbond._.IsSend == false;
             if (where != WhereClip.False)
             {
                 where &= MailOutbond._.RetryCount > 0;

@@ -43,18 +43,15 @@ namespace Elvelix.Repository
 
         public bool CheckDbConfigExist()
         {
-            string connectStrFromFile = GetConnectionString();
-            return !string.IsNullOrEmpty(connectStrFromFile);
+            return !string.IsNullOrEmpty(GetConnectionString());
         }
 
         public bool CheckConnect(string connectionString)
         {
             try
             {
-                DbSession session = GetSession(connectionString);
-
                 //检测链接.
-                using (DbConnection conn = session.CreateConnection())
+                using (DbConnection conn = GetSession(connectionString).CreateConnection())
                 {
                     conn.Open();
                 }
@@ -108,8 +105,7 @@ namespace Elvelix.Repository
 
             string sql = string.Format(dbScript, tbprefix);
 
-            DbSession session = GetSession(connectionString);
-            DbConnection conn = session.CreateConnection();
+            DbConnection conn = GetSession(connectionString).CreateConnection();
 
             try
             {

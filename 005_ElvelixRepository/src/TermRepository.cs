@@ -438,13 +438,12 @@ namespace Elvelix.Repository
         /// <summary>
         /// 根据术语名称查找术语
         /// </summary>
-        /// <param name="termName"></param>
+        /// <param name="termShortName"></param>
         /// <returns></returns>
-        public iModel.ITerms GetTermsByName(string termName)
+        public iModel.ITerms GetTermsByName(string termShortName)
         {
-            // Despite the parameter name, this matches TermShortName.
             return repository.GetSession().From<Model.Terms>()
-               .Where(Model.Terms._.TermShortName == termName)
+               .Where(Model.Terms._.TermShortName == termShortName)
                .ToSingle().ToIEntity<iModel.TermsModel, iModel.ITerms>();
         }
         #endregion

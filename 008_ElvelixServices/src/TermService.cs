@@ -167,9 +167,9 @@ namespace Elvelix.Services
 		/// <summary>
 		/// 根据词条名称查找词条
 		/// </summary>
-		public ITerms GetTermsByName(string termName)
+		public ITerms GetTermsByName(string termShortName)
 		{
-			return this.term_repository.GetTermsByName(termName);
+			return this.term_repository.GetTermsByName(termShortName);
 		}
 
 		/// <summary>

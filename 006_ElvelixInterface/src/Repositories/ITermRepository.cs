@@ -99,6 +99,6 @@ namespace Elvelix.Interface.Repositories
 
         ITerms GetTermById(int id);
 
-        ITerms GetTermsByName(string termName);
+        ITerms GetTermsByName(string termShortName);
     }
 }

@@ -46,7 +46,7 @@ namespace Elvelix.Interface.Services
         IList<TagCloud> GetTagCloud();
 
 
-        ITerms GetTermsByName(string termName);
+        ITerms GetTermsByName(string termShortName);
 
         ITerms GetTermsById(int id);
 
