@@ -1,5 +1,5 @@
 // Replacement for the outside library MySoft.Data (no package registry serves it): only the
-// members part 005 calls. Sessions, queries, the three SQL dialects and the table prefix.
+// members Elvelix.Repository calls. Sessions, queries, the three SQL dialects and the table prefix.
 using System;
 using System.Collections.Generic;
 using System.Configuration;

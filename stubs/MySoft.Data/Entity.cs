@@ -1,5 +1,5 @@
 // Replacement for the outside library MySoft.Data (no package registry serves it): only the
-// members part 005 calls. Entities, row reading and entity/model conversion.
+// members Elvelix.Repository calls. Entities, row reading and entity/model conversion.
 using System;
 using System.Collections.Generic;
 using System.Data;

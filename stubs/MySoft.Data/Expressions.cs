@@ -1,5 +1,5 @@
 // Replacement for the outside library MySoft.Data (no package registry serves it): only the
-// members part 005 calls. Fields and the conditions and orders built from them; every value
+// members Elvelix.Repository calls. Fields and the conditions and orders built from them; every value
 // becomes a parameter.
 using System;
 using System.Collections.Generic;
