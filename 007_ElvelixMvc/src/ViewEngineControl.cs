@@ -28,7 +28,7 @@ namespace Elvelix.Mvc
             {
                 if (engine == null)
                 {
-                    engine = new DsEngine(this.ViewData.Model as ViewModel, this.Html);
+                    engine = new DsEngine(this.ViewData.Model, this.Html);
                 }
                 return engine;
             }

@@ -23,14 +23,14 @@ namespace Elvelix.Mvc.BackgroundServices
 
         private void AddJobToConfig(IList<IJob> jobs)
         {
-            string text = "<job name=\"{0}\" beginDate=\"{1}\" endDate=\"{2}\" beginTime=\"{3}\" endTime=\"{4}\" assembly=\"{5}\" class=\"{6}\" interval=\"{7}\"></job>\r\n";
+            string jobFormat = "<job name=\"{0}\" beginDate=\"{1}\" endDate=\"{2}\" beginTime=\"{3}\" endTime=\"{4}\" assembly=\"{5}\" class=\"{6}\" interval=\"{7}\"></job>\r\n";
             StringBuilder sbJobs = new StringBuilder();
             foreach (IJob job in jobs)
             {
                 // A missing begin or end date falls back to a far past or far future date, so the
                 // job has no date limit; missing times default to 1:00 to 23:00. Text values are
                 // escaped for the XML attributes.
-                sbJobs.AppendFormat(text, SecurityElement.Escape(job.Name), job.BeginDate.HasValue ? job.BeginDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "1800-1-1 11:11:11", job.EndDate.HasValue ? job.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "2800-1-1 11:11:11", SecurityElement.Escape(job.BeginTime ?? "1:00"), SecurityElement.Escape(job.EndTime ?? "23:00"), SecurityElement.Escape(job.AssemblyName), SecurityElement.Escape(job.ClassName), job.Interval);
+                sbJobs.AppendFormat(jobFormat, SecurityElement.Escape(job.Name), job.BeginDate.HasValue ? job.BeginDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "1800-1-1 11:11:11", job.EndDate.HasValue ? job.EndDate.Value.ToString("yyyy-MM-dd HH:mm:ss") : "2800-1-1 11:11:11", SecurityElement.Escape(job.BeginTime ?? "1:00"), SecurityElement.Escape(job.EndTime ?? "23:00"), SecurityElement.Escape(job.AssemblyName), SecurityElement.Escape(job.ClassName), job.Interval);
             }
             //create configuration content
             string config = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "/App_Data/Templates/JobsTemplate.xml");

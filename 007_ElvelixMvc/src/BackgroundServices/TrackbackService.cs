@@ -91,10 +91,9 @@ namespace Elvelix.Mvc.BackgroundServices
                 response.Close();
 
                 //read response.
-                TextReader txtReader = new StringReader(xml);
                 // DTDs are ignored and no resolver is set, so the reply cannot make the reader
                 // load outside resources.
-                XmlReader reader = XmlReader.Create(txtReader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null });
+                XmlReader reader = XmlReader.Create(new StringReader(xml), new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null });
                 XDocument document = XDocument.Load(reader);
                 // Success needs an "error" element under the root holding exactly "0"; a missing
                 // element, bad XML or a network error counts as failure.

@@ -447,7 +447,7 @@ namespace Elvelix.Mvc.Controllers
 
             int curentpageid = pageid ?? 1;
 
-            int pageOffset = configService.GetSite().ShowPosts;
+            int pageSize = configService.GetSite().ShowPosts;
 
             if (tag != null)
             {
@@ -456,7 +456,7 @@ namespace Elvelix.Mvc.Controllers
 
                 model.Posts = isAdmin ? postService.GetListByClassify(tag.Value, curentpageid) : postService.GetListByClassify(tag.Value, curentpageid, user.ID);
 
-                model.PageCount = tagCount % pageOffset == 0 ? tagCount / pageOffset : tagCount / pageOffset + 1;
+                model.PageCount = tagCount % pageSize == 0 ? tagCount / pageSize : tagCount / pageSize + 1;
 
                 model.ListTag = tag;
 
@@ -467,7 +467,7 @@ namespace Elvelix.Mvc.Controllers
 
                 model.Posts = isAdmin ? postService.GetListByClassify(cat.Value, curentpageid) : postService.GetListByClassify(cat.Value, curentpageid, user.ID);
 
-                model.PageCount = catCount % pageOffset == 0 ? catCount / pageOffset : catCount / pageOffset + 1;
+                model.PageCount = catCount % pageSize == 0 ? catCount / pageSize : catCount / pageSize + 1;
 
                 model.ListCategory = cat;
             }
@@ -478,7 +478,7 @@ namespace Elvelix.Mvc.Controllers
 
                 model.Posts = isAdmin ? postService.GetListBySearch(PostType.Post, search, curentpageid) : postService.GetListBySearch(PostType.Post, search, curentpageid, user.ID);
 
-                model.PageCount = searchCount % pageOffset == 0 ? searchCount / pageOffset : searchCount / pageOffset + 1;
+                model.PageCount = searchCount % pageSize == 0 ? searchCount / pageSize : searchCount / pageSize + 1;
 
                 model.SearchKey = search;
 
@@ -495,7 +495,7 @@ namespace Elvelix.Mvc.Controllers
 
                         model.Posts = isAdmin ? postService.GetListOfDeleted(PostType.Post, curentpageid) : postService.GetListOfDeleted(PostType.Post, curentpageid, user.ID);
 
-                        model.PageCount = model.DeletedCount % pageOffset == 0 ? model.DeletedCount / pageOffset : model.DeletedCount / pageOffset + 1;
+                        model.PageCount = model.DeletedCount % pageSize == 0 ? model.DeletedCount / pageSize : model.DeletedCount / pageSize + 1;
 
                     }
                     else
@@ -509,13 +509,13 @@ namespace Elvelix.Mvc.Controllers
                         switch (pubStatus)
                         {
                             case PostStatus.Draft:
-                                pageCount = model.DraftCount % pageOffset == 0 ? model.DraftCount / pageOffset : model.DraftCount / pageOffset + 1;
+                                pageCount = model.DraftCount % pageSize == 0 ? model.DraftCount / pageSize : model.DraftCount / pageSize + 1;
                                 break;
                             case PostStatus.Private:
-                                pageCount = model.PrivateCount % pageOffset == 0 ? model.PrivateCount / pageOffset : model.PrivateCount / pageOffset + 1;
+                                pageCount = model.PrivateCount % pageSize == 0 ? model.PrivateCount / pageSize : model.PrivateCount / pageSize + 1;
                                 break;
                             case PostStatus.Publish:
-                                pageCount = model.PublishCount % pageOffset == 0 ? model.PublishCount / pageOffset : model.PublishCount / pageOffset + 1;
+                                pageCount = model.PublishCount % pageSize == 0 ? model.PublishCount / pageSize : model.PublishCount / pageSize + 1;
                                 break;
                         }
 
@@ -530,7 +530,7 @@ namespace Elvelix.Mvc.Controllers
 
                     int allCount = model.DraftCount + model.PublishCount + model.PrivateCount;
 
-                    model.PageCount = allCount % pageOffset == 0 ? allCount / pageOffset : allCount / pageOffset + 1;
+                    model.PageCount = allCount % pageSize == 0 ? allCount / pageSize : allCount / pageSize + 1;
 
                 }
 
@@ -579,7 +579,7 @@ namespace Elvelix.Mvc.Controllers
 
             int curentpageid = page_id ?? 1;
 
-            int pageOffset = configService.GetSite().ShowPosts;
+            int pageSize = configService.GetSite().ShowPosts;
 
 
             if (!string.IsNullOrEmpty(search))
@@ -589,7 +589,7 @@ namespace Elvelix.Mvc.Controllers
 
                 model.Posts = isAdmin ? postService.GetListBySearch(PostType.Pages, search, curentpageid) : postService.GetListBySearch(PostType.Pages, search, curentpageid, user.ID);
 
-                model.PageCount = searchCount % pageOffset == 0 ? searchCount / pageOffset : searchCount / pageOffset + 1;
+                model.PageCount = searchCount % pageSize == 0 ? searchCount / pageSize : searchCount / pageSize + 1;
 
                 model.SearchKey = search;
 
@@ -606,7 +606,7 @@ namespace Elvelix.Mvc.Controllers
 
                         model.Posts = isAdmin ? postService.GetListOfDeleted(PostType.Pages, curentpageid) : postService.GetListOfDeleted(PostType.Pages, curentpageid, user.ID);
 
-                        model.PageCount = model.DeletedCount % pageOffset == 0 ? model.DeletedCount / pageOffset : model.DeletedCount / pageOffset + 1;
+                        model.PageCount = model.DeletedCount % pageSize == 0 ? model.DeletedCount / pageSize : model.DeletedCount / pageSize + 1;
 
                     }
                     else
@@ -620,13 +620,13 @@ namespace Elvelix.Mvc.Controllers
                         switch (pubStatus)
                         {
                             case PostStatus.Draft:
-                                pageCount = model.DraftCount % pageOffset == 0 ? model.DraftCount / pageOffset : model.DraftCount / pageOffset + 1;
+                                pageCount = model.DraftCount % pageSize == 0 ? model.DraftCount / pageSize : model.DraftCount / pageSize + 1;
                                 break;
                             case PostStatus.Private:
-                                pageCount = model.PrivateCount % pageOffset == 0 ? model.PrivateCount / pageOffset : model.PrivateCount / pageOffset + 1;
+                                pageCount = model.PrivateCount % pageSize == 0 ? model.PrivateCount / pageSize : model.PrivateCount / pageSize + 1;
                                 break;
                             case PostStatus.Publish:
-                                pageCount = model.PublishCount % pageOffset == 0 ? model.PublishCount / pageOffset : model.PublishCount / pageOffset + 1;
+                                pageCount = model.PublishCount % pageSize == 0 ? model.PublishCount / pageSize : model.PublishCount / pageSize + 1;
                                 break;
                         }
 
@@ -640,7 +640,7 @@ namespace Elvelix.Mvc.Controllers
 
                     int allCount = model.DraftCount + model.PublishCount + model.PrivateCount;
 
-                    model.PageCount = allCount % pageOffset == 0 ? allCount / pageOffset : allCount / pageOffset + 1;
+                    model.PageCount = allCount % pageSize == 0 ? allCount / pageSize : allCount / pageSize + 1;
 
                 }
 
@@ -788,15 +788,13 @@ namespace Elvelix.Mvc.Controllers
             if (type == "new")
             {
 
-                PostDealViewModel vmodel = new PostDealViewModel
+                return new PostDealViewModel
                 {
                     Type = "new",
                     Author = userService.GetCurrentUser(),
                     AllCategories = termService.GetClassifyListByClass("post"),
                     PubStat = pubStat
                 };
-
-                return vmodel;
 
 
             }
@@ -818,7 +816,7 @@ namespace Elvelix.Mvc.Controllers
                 }
 
 
-                PostDealViewModel vmodel = new PostDealViewModel
+                return new PostDealViewModel
                 {
 
                     Type = "edit",
@@ -829,8 +827,6 @@ namespace Elvelix.Mvc.Controllers
                     Tags = termService.GetTagListByPost(id.Value),
                     PubStat = pubStat
                 };
-
-                return vmodel;
 
 
             }
@@ -860,15 +856,13 @@ namespace Elvelix.Mvc.Controllers
             if (type == "new")
             {
 
-                PageDealViewModel vmodel = new PageDealViewModel
+                return new PageDealViewModel
                 {
                     Type = "new",
                     Author = currentUser,
                     PubStat = pubStat,
                     Pages = IsAuthor() ? postService.GetListByUser(PostType.Pages, PostStatus.Publish, currentUser.ID) : postService.GetList(PostType.Pages, PostStatus.Publish)
                 };
-
-                return vmodel;
 
 
             }
@@ -890,17 +884,15 @@ namespace Elvelix.Mvc.Controllers
                 }
 
 
-                PageDealViewModel vmodel = new PageDealViewModel
+                return new PageDealViewModel
                 {
 
                     Type = "edit",
                     Author = userService.GetUser(post.PostAuthor),
                     Post = post,
                     PubStat = pubStat,
-                    Pages = ((IsAuthor() ? postService.GetListByUser(PostType.Pages, PostStatus.Publish, currentUser.ID) : postService.GetList(PostType.Pages, PostStatus.Publish)) as List<IPosts>).FindAll(new Predicate<IPosts>(p => p.ID != post.ID))
+                    Pages = ((IsAuthor() ? postService.GetListByUser(PostType.Pages, PostStatus.Publish, currentUser.ID) : postService.GetList(PostType.Pages, PostStatus.Publish)) as List<IPosts>).FindAll(p => p.ID != post.ID)
                 };
-
-                return vmodel;
 
 
             }
@@ -1055,7 +1047,7 @@ namespace Elvelix.Mvc.Controllers
 
                     foreach (string uri in uris)
                     {
-                        TrackbackOutbondModel vm = new TrackbackOutbondModel
+                        TrackbackOutbondModel trackback = new TrackbackOutbondModel
                         {
                             Url = bconfig.SiteUrl + postRelativeUrl,
                             Title = post.PostTitle,
@@ -1067,7 +1059,7 @@ namespace Elvelix.Mvc.Controllers
                             IsSend = false,
                         };
 
-                        trackbackOutbondService.Save(vm, false);
+                        trackbackOutbondService.Save(trackback, false);
                     }
                 }
 
@@ -1096,7 +1088,7 @@ namespace Elvelix.Mvc.Controllers
         public TagManageViewModel Tags(int? pageid)
         {
 
-            int pageOffset = 25;
+            int pageSize = 25;
 
             TagManageViewModel model = new TagManageViewModel();
 
@@ -1104,11 +1096,11 @@ namespace Elvelix.Mvc.Controllers
 
             model.TagClouds = IOCContainer.Instance.Resolve<CommonCacheProcess>().GetTagClouds();
 
-            model.Tags = termService.GetClassifyStatListByClass("tags", pageOffset, pageid ?? 1);
+            model.Tags = termService.GetClassifyStatListByClass("tags", pageSize, pageid ?? 1);
 
             model.PageNumber = pageid ?? 1;
 
-            model.PageCount = tagCount % pageOffset == 0 ? tagCount / pageOffset : tagCount / pageOffset + 1;
+            model.PageCount = tagCount % pageSize == 0 ? tagCount / pageSize : tagCount / pageSize + 1;
 
             return model;
         }
@@ -1129,17 +1121,17 @@ namespace Elvelix.Mvc.Controllers
 
             }
 
-            int pageOffset = 25;
+            int pageSize = 25;
 
             CategoryManageViewModel model = new CategoryManageViewModel();
 
             int catCount = termService.GetClassifyCountByClass(type);
 
-            model.Categories = termService.GetClassifyStatListByClass(type, pageOffset, page_id ?? 1);
+            model.Categories = termService.GetClassifyStatListByClass(type, pageSize, page_id ?? 1);
 
             model.PageNumber = page_id ?? 1;
 
-            model.PageCount = catCount % pageOffset == 0 ? catCount / pageOffset : catCount / pageOffset + 1;
+            model.PageCount = catCount % pageSize == 0 ? catCount / pageSize : catCount / pageSize + 1;
 
             model.CategoryType = type;
 
@@ -1284,20 +1276,20 @@ namespace Elvelix.Mvc.Controllers
 
             int currentPage = page_id ?? 1;
 
-            int pageOffset = 25;
+            int pageSize = 25;
 
             int allCount = 0;
 
             if (cat != null)
             {
-                model.Links = linkService.GetListByClassify(cat.Value, currentPage, pageOffset);
+                model.Links = linkService.GetListByClassify(cat.Value, currentPage, pageSize);
 
                 allCount = linkService.GetCountByClassify(cat.Value);
             }
             else
             {
 
-                model.Links = linkService.GetList(currentPage, pageOffset);
+                model.Links = linkService.GetList(currentPage, pageSize);
 
                 allCount = linkService.GetCount();
 
@@ -1309,7 +1301,7 @@ namespace Elvelix.Mvc.Controllers
 
             model.PageNumber = currentPage;
 
-            model.PageCount = allCount % pageOffset == 0 ? allCount / pageOffset : allCount / pageOffset + 1;
+            model.PageCount = allCount % pageSize == 0 ? allCount / pageSize : allCount / pageSize + 1;
 
             return model;
 
@@ -1450,7 +1442,7 @@ namespace Elvelix.Mvc.Controllers
                         link.Linkname = link_name;
                         link.LinkOwner = userService.GetCurrentUser().ID;
                         link.LinkRss = link_rss;
-                        link.LinkStatus = is_private ? 2 : 1;
+                        link.LinkStatus = is_private ? (int)LinkStatus.Private : (int)LinkStatus.Public;
                         link.LinkTarget = link_target;
                         link.Linkurl = link_url;
                         link.ModifiedTime = DateTime.Now;
@@ -1495,7 +1487,7 @@ namespace Elvelix.Mvc.Controllers
                         Linkname = link_name,
                         LinkOwner = userService.GetCurrentUser().ID,
                         LinkRss = link_rss,
-                        LinkStatus = is_private ? 2 : 1,
+                        LinkStatus = is_private ? (int)LinkStatus.Private : (int)LinkStatus.Public,
                         LinkTarget = link_target,
                         Linkurl = link_url,
                         ModifiedTime = DateTime.Now,
@@ -1587,7 +1579,7 @@ namespace Elvelix.Mvc.Controllers
 
 
             }
-            else if (type == 3)
+            else if (type == (int)CommentType.Trackback)
             {
 
                 CommentType commentType = (CommentType)type.Value;
@@ -1651,12 +1643,10 @@ namespace Elvelix.Mvc.Controllers
                     }
                 }
 
-                CommentDealViewModel model = new CommentDealViewModel
+                return View(new CommentDealViewModel
                 {
                     Comment = comment
-                };
-
-                return View(model);
+                });
 
             }
             else
@@ -1738,7 +1728,7 @@ namespace Elvelix.Mvc.Controllers
                             AuthorHashedEmail = user.HashedEmail,
                             AuthorUrl = user.HostUrl,
                             CommentContent = HttpUtility.UrlDecode(content),
-                            CommentType = 2,
+                            CommentType = (int)CommentType.AdminComment,
                             ParentCommentID = id,
                             PostID = post.ID
                         };
@@ -1911,9 +1901,7 @@ namespace Elvelix.Mvc.Controllers
             if (type == "edit")
             {
 
-                var user = userService.GetUser(id.Value);
-
-                model.UserForEdit = user;
+                model.UserForEdit = userService.GetUser(id.Value);
 
                 return model;
 
@@ -1922,9 +1910,7 @@ namespace Elvelix.Mvc.Controllers
             {
 
                 // The signed-in user of the session keeps the values it signed in with; the saved profile is read anew.
-                var user = userService.GetUser(userService.GetCurrentUser().ID);
-
-                model.UserForEdit = user;
+                model.UserForEdit = userService.GetUser(userService.GetCurrentUser().ID);
 
                 return model;
 
@@ -1952,14 +1938,12 @@ namespace Elvelix.Mvc.Controllers
 
             int allCount = userService.GetCount();
 
-            UserManageViewModel model = new UserManageViewModel
+            return new UserManageViewModel
             {
                 Users = userService.GetList(currentPage, pageSize),
                 PageCount = allCount % pageSize == 0 ? allCount / pageSize : allCount / pageSize + 1,
                 PageNumber = currentPage
             };
-
-            return model;
 
         }
 
@@ -2596,7 +2580,7 @@ namespace Elvelix.Mvc.Controllers
         private bool IsAuthor()
         {
             var user = userService.GetCurrentUser();
-            return user != null && user.UserRule == 2;
+            return user != null && user.UserRule == (int)UserRule.Author;
         }
 
         /// <summary>

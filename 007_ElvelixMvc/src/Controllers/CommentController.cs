@@ -34,7 +34,7 @@ namespace Elvelix.Mvc.Controllers
         [HttpPost, ValidateInput(false)]
         public ActionResult Add(IComments comment)
         {
-            var t = configService.GetSite();
+            var site = configService.GetSite();
             if (string.IsNullOrEmpty(comment.Author))
             {
                 return RedirectToRoute("Info", new { msg = "请留下您的名字" });
@@ -43,11 +43,11 @@ namespace Elvelix.Mvc.Controllers
             {
                 return RedirectToRoute("Info", new { msg = "评论内容不能为空" });
             }
-            if (t.CommentWithNameAndEmail && string.IsNullOrEmpty(comment.AuthorEmail))
+            if (site.CommentWithNameAndEmail && string.IsNullOrEmpty(comment.AuthorEmail))
             {
                 return RedirectToRoute("Info", new { msg = "请填写电子邮件地址，我们会为您保密的" });
             }
-            if (t.CommentWithNameAndEmail && !FunctionUtils.Text.IsValidEmail(comment.AuthorEmail))
+            if (site.CommentWithNameAndEmail && !FunctionUtils.Text.IsValidEmail(comment.AuthorEmail))
             {
                 return RedirectToRoute("Info", new { msg = "请填写合法的电子邮件地址" });
             }
@@ -61,7 +61,7 @@ namespace Elvelix.Mvc.Controllers
 
             var post = postService.Get(comment.PostID);
             if(needAudit)
-                SendNeedAuditMail(comment,t,post); 
+                SendNeedAuditMail(comment,site,post); 
             if (needAudit)
             {
                 return new RedirectResult(Url.URL_PostUrlWithPending(post));
@@ -75,13 +75,12 @@ namespace Elvelix.Mvc.Controllers
 
         public void SendNeedAuditMail(IComments comment,Site site,IPosts post)
         {
-            var t = System.IO.File.ReadAllText(HttpContext.Server.MapPath("/App_Data/Templates/CommentNeedAudit.htm"));
-            var mail = IOCContainer.Instance.Resolve<IMailOutbondService>();
-            mail.AddMail(new MailOutBondModel()
+            var template = System.IO.File.ReadAllText(HttpContext.Server.MapPath("/App_Data/Templates/CommentNeedAudit.htm"));
+            IOCContainer.Instance.Resolve<IMailOutbondService>().AddMail(new MailOutBondModel()
             {
                 MailTo = site.AdminEmail,
                 MailTitle = string.Format("[{0}]请审核“{1}”上的评论",site.BlogName,post.PostTitle),
-                MailBody=string.Format(t,HttpUtility.HtmlEncode(post.PostTitle),HttpUtility.HtmlEncode(comment.Author),HttpUtility.HtmlEncode(comment.AuthorIP),HttpUtility.HtmlEncode(comment.AuthorEmail),HttpUtility.HtmlEncode(comment.AuthorUrl),HttpUtility.HtmlEncode(comment.CommentContent),Url.URL_AdminUrl("Comments?status=" + (int)CommentStatus.Pending),commentService.GetCount(CommentStatus.Pending)),
+                MailBody=string.Format(template,HttpUtility.HtmlEncode(post.PostTitle),HttpUtility.HtmlEncode(comment.Author),HttpUtility.HtmlEncode(comment.AuthorIP),HttpUtility.HtmlEncode(comment.AuthorEmail),HttpUtility.HtmlEncode(comment.AuthorUrl),HttpUtility.HtmlEncode(comment.CommentContent),Url.URL_AdminUrl("Comments?status=" + (int)CommentStatus.Pending),commentService.GetCount(CommentStatus.Pending)),
                 RetryCount=26
             });
         }

@@ -292,10 +292,10 @@ namespace Elvelix.Mvc.Controllers
                         AuthorHashedEmail = "",
                         AuthorArgent = "",
                         AuthorIP = "",
-                        CommentStatus = 2, //pending
+                        CommentStatus = (int)CommentStatus.Approved,
                         CommentTime = DateTime.Now,
                         CommentTimeGMT = DateTime.Now.ToUniversalTime(),
-                        CommentType = 3, //trackback
+                        CommentType = (int)CommentType.Trackback,
                         ModifiedTime = DateTime.Now,
                         ModifiedTimeGMT = DateTime.Now.ToUniversalTime(),
                         PostID = post.ID

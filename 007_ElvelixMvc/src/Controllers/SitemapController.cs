@@ -21,11 +21,9 @@ namespace Elvelix.Mvc.Controllers
             var vm = new ViewModel();
             vm.AddItem(posts, "PostList");
 
-            var tagStat = termService.GetTagStatList();
-            vm.AddItem(tagStat, "TagList");
+            vm.AddItem(termService.GetTagStatList(), "TagList");
 
-            var postCategroyStat = termService.GetCategoryStatList();
-            vm.AddItem(postCategroyStat, "PostCategoryList");
+            vm.AddItem(termService.GetCategoryStatList(), "PostCategoryList");
             return vm;
         }
 

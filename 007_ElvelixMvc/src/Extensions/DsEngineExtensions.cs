@@ -181,8 +181,7 @@ namespace Elvelix.Mvc.Extensions
             // HTML is stripped before cutting, so the length counts visible text and markup is
             // never cut mid-tag.
             string cleanHmtl = HtmlDeal.RemoveHtmlCode(orgText);
-            string summaryText = StringHelper.CutRight(cleanHmtl, length, cutStr);
-            return summaryText;
+            return StringHelper.CutRight(cleanHmtl, length, cutStr);
         }
 
         /// <summary>
@@ -381,13 +380,13 @@ namespace Elvelix.Mvc.Extensions
         public static string GravatarImage(this DsEngine data, string src, string alt, IDictionary<string, object> htmlAttributes)
         {
             UrlHelper url = new UrlHelper(data.Html.ViewContext.RequestContext);
-            string src2 = url.Content(src);
+            string contentSrc = url.Content(src);
 
             TagBuilder builder = new TagBuilder("img");
 
-            if (!String.IsNullOrEmpty(src2))
+            if (!String.IsNullOrEmpty(contentSrc))
             {
-                builder.MergeAttribute("src", src2);
+                builder.MergeAttribute("src", contentSrc);
             }
 
             if (!String.IsNullOrEmpty(alt))
@@ -481,10 +480,10 @@ namespace Elvelix.Mvc.Extensions
             if (data.Model.User.CanAccessAdmin)
             {
                 result.AppendLine("<li>");
-                TagBuilder tbSiteMap = new TagBuilder("a");
-                tbSiteMap.MergeAttribute("href", data.GetSiteUrl(false) + url.URL_SiteAdminUrl());
-                tbSiteMap.InnerHtml = "站点管理";
-                result.AppendLine(tbSiteMap.ToString(TagRenderMode.Normal));
+                TagBuilder tbSiteAdmin = new TagBuilder("a");
+                tbSiteAdmin.MergeAttribute("href", data.GetSiteUrl(false) + url.URL_SiteAdminUrl());
+                tbSiteAdmin.InnerHtml = "站点管理";
+                result.AppendLine(tbSiteAdmin.ToString(TagRenderMode.Normal));
                 result.AppendLine("</li>");
                 result.AppendLine("<li>");
                 TagBuilder tbSignOut = new TagBuilder("a");

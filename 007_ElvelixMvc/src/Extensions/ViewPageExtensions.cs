@@ -9,8 +9,7 @@ namespace Elvelix.Mvc.Extensions
         /// </summary>
         public static DsEngine CreateEngine(this ViewPage page)
         {
-            ViewModel viewModel = page.Html.ViewData.Model as ViewModel;
-            return new DsEngine(viewModel, page.Html);
+            return new DsEngine(page.Html.ViewData.Model as ViewModel, page.Html);
         }
 
         /// <summary>

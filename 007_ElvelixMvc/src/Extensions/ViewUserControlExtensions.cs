@@ -10,8 +10,7 @@ namespace Elvelix.Mvc.Extensions
         /// </summary>
         public static DsEngine CreateEngine(this ViewUserControl page)
         {
-            ViewModel viewModel = page.Html.ViewData.Model as ViewModel;
-            return new DsEngine(viewModel, page.Html);
+            return new DsEngine(page.Html.ViewData.Model as ViewModel, page.Html);
         }
 
         /// <summary>

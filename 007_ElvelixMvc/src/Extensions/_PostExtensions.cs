@@ -321,14 +321,14 @@ namespace Elvelix.Mvc.Extensions
         public static string PageLinkPartial(this DsEngine._Post data, IPosts pagePost, object htmlAttributes)
         {
             UrlHelper url = new UrlHelper(data.Html.ViewContext.RequestContext);
-            TagBuilder li = new TagBuilder("a");
-            li.MergeAttributes(new RouteValueDictionary(htmlAttributes));
+            TagBuilder link = new TagBuilder("a");
+            link.MergeAttributes(new RouteValueDictionary(htmlAttributes));
             // The page title is HTML-encoded here, unlike post links built through
             // PostLinkPartial.
-            li.InnerHtml = data.Html.Encode(pagePost.PostTitle);
-            li.MergeAttribute("href", data.Engine.GetSiteUrl(false) + url.URL_PostUrl(pagePost));
+            link.InnerHtml = data.Html.Encode(pagePost.PostTitle);
+            link.MergeAttribute("href", data.Engine.GetSiteUrl(false) + url.URL_PostUrl(pagePost));
 
-            return li.ToString(TagRenderMode.Normal);
+            return link.ToString(TagRenderMode.Normal);
         }
 
         /// <summary>

@@ -12,13 +12,13 @@ namespace Elvelix.Mvc.Filters
     {
         public void OnAuthorization(AuthorizationContext filterContext)
         {
-            IUserService user = IOCContainer.Instance.Resolve<IUserService>();
-            if (!user.IsSingIn())
+            IUserService service = IOCContainer.Instance.Resolve<IUserService>();
+            if (!service.IsSingIn())
             {
                 IUserBase rememberInf = filterContext.HttpContext.Request.Cookies.GetRemember();
                 if (rememberInf != null)
                 {
-                    if (user.SignInFromRemember(rememberInf) != null)
+                    if (service.SignInFromRemember(rememberInf) != null)
                     {
                         return;
                     }

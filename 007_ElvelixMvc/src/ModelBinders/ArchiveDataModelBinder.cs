@@ -12,8 +12,7 @@ namespace Elvelix.Mvc.ModelBinders
     {
         public object BindModel(ControllerContext controllerContext, ModelBindingContext bindingContext)
         {
-            object archiveData = controllerContext.RouteData.Values["archiveData"];
-            return new ArchiveData(archiveData as string);
+            return new ArchiveData(controllerContext.RouteData.Values["archiveData"] as string);
         }
     }
 }

@@ -9,8 +9,7 @@ namespace Elvelix.Mvc.ModelBinders
         public object BindModel(ControllerContext controllerContext, ModelBindingContext bindingContext)
         {
             // A missing or non-string value reaches CategoryData as null.
-            object catData = controllerContext.RouteData.Values["categoryData"];
-            return new CategoryData(catData as string);
+            return new CategoryData(controllerContext.RouteData.Values["categoryData"] as string);
         }
     }
 }

@@ -23,8 +23,8 @@ namespace Elvelix.Mvc.ModelBinders
                 CommentContent = request.Form["commentContent"],
                 PostID = int.Parse(request.Form["postId"])
             };
-            // When the current user is not an IUsers, the comment is treated as anonymous.
-            IUsers user = userService.GetCurrentUser() as IUsers;
+            // With no signed-in user, the comment is treated as anonymous.
+            IUsers user = userService.GetCurrentUser();
 
             if (user != null)
             {

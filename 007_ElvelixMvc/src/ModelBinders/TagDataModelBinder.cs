@@ -8,8 +8,7 @@ namespace Elvelix.Mvc.ModelBinders
         public object BindModel(ControllerContext controllerContext, ModelBindingContext bindingContext)
         {
             // A missing or non-string value reaches TagData as null.
-            object tagData = controllerContext.RouteData.Values["tagData"];
-            return new TagData(tagData as string);
+            return new TagData(controllerContext.RouteData.Values["tagData"] as string);
         }
     }
 }

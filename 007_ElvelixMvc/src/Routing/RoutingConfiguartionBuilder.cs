@@ -73,8 +73,7 @@ namespace Elvelix.Mvc.Routing
         {
             // Needs an HttpContext, so this cannot run from a background thread.
             string tmpl = File.ReadAllText(HttpContext.Current.Server.MapPath("/App_Data/Templates/PostRoutingTemplate.xml"));
-            string formatUrl = string.Format(tmpl,url,paramsList,pageAsIndex?pageName:"",pageAsIndex?"blog/":"");
-            File.WriteAllText(HttpContext.Current.Server.MapPath("/App_Data/PostRouting.xml"),formatUrl);
+            File.WriteAllText(HttpContext.Current.Server.MapPath("/App_Data/PostRouting.xml"),string.Format(tmpl,url,paramsList,pageAsIndex?pageName:"",pageAsIndex?"blog/":""));
         }
 
     }
