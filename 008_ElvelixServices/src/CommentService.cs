@@ -221,7 +221,7 @@ namespace Elvelix.Services
 
         internal bool CheckIsInBlack(string commentString, Site site)
         {
-            IList<string> blackList = GetBlankListFromCache(site);
+            IList<string> blackList = GetBlackListFromCache(site);
             foreach (string k in blackList)
             {
                 if (commentString.IndexOf(k) != -1)
@@ -231,7 +231,7 @@ namespace Elvelix.Services
             return false;
         }
 
-        internal IList<string> GetBlankListFromCache(Site site)
+        internal IList<string> GetBlackListFromCache(Site site)
         {
             if (string.IsNullOrEmpty(site.CommentBlacklist))
                 return new List<string>();

@@ -92,10 +92,8 @@ namespace Elvelix.Services
             if(IsEffective(rememberUser.UserName, rememberUser.Password, true))
             {
                 IUsers user = GetUser(rememberUser.UserName);
-                DateTime llogin = user.LastLogin;
-
                 //再次验证最后登录时间
-                if(llogin.ToString("yyyy-MM-dd HH:mm:ss").Equals(rememberUser.LastLogin.ToString("yyyy-MM-dd HH:mm:ss")))
+                if(user.LastLogin.ToString("yyyy-MM-dd HH:mm:ss").Equals(rememberUser.LastLogin.ToString("yyyy-MM-dd HH:mm:ss")))
                 {
                     //添加到会话
                     HttpContext.Current.Session.Add(Constant.CurrentUserSessionKey, user);
