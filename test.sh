@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds every part and runs the xunit tests under Mono (extra arguments go to the runner).
+# Builds every project and runs the xunit tests under Mono (extra arguments go to the runner).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Elvelix.slnx -nologo -v q -clp:ErrorsOnly
