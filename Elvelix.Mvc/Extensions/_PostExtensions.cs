@@ -323,8 +323,7 @@ namespace Elvelix.Mvc.Extensions
             UrlHelper url = new UrlHelper(data.Html.ViewContext.RequestContext);
             TagBuilder link = new TagBuilder("a");
             link.MergeAttributes(new RouteValueDictionary(htmlAttributes));
-            // The page title is HTML-encoded here, unlike post links built through
-            // PostLinkPartial.
+            // The page title is HTML-encoded here, as PostLinkPartial encodes the post title.
             link.InnerHtml = data.Html.Encode(pagePost.PostTitle);
             link.MergeAttribute("href", data.Engine.GetSiteUrl(false) + url.URL_PostUrl(pagePost));
 
